@@ -1,0 +1,12 @@
+using System.Drawing;
+
+namespace HnoTpvUFwcjuae3J8X {
+	/// <summary>
+	/// Having no access modifier, this interface is internal to its assembly.
+	/// </summary>
+	interface IGradientStyle {
+		Color Color1 { get; set; }
+		Color Color2 { get; set; }
+		string Style { get; set; }
+	}
+}

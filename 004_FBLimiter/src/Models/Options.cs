@@ -1,0 +1,24 @@
+using System.Windows.Forms;
+using Microsoft.Win32;
+using System.Xml.Serialization;
+using FBLimiterShared.Models;
+using FBLimiterShared.Controllers;
+using OptionsPersistence;
+using FBLimiterShared.Helpers;
+
+namespace FBLimiter.Models
+{
+    /// <summary>
+    /// Serialized by XmlSerializer in OptionsManager. Any element missing from the file leaves its
+    /// field false.
+    /// </summary>
+    public class Options
+    {
+        public bool CheckAccess;
+
+        public bool ProVersionActivated;
+        public bool TrialPeriodStartAsked;
+        public bool TrialPeriodActivated;
+
+    }
+}

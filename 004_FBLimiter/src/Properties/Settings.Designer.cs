@@ -1,0 +1,30 @@
+using System.Runtime.CompilerServices;
+
+namespace FBLimiter.Properties
+{
+	[System.CodeDom.Compiler.GeneratedCode("Microsoft.VisualStudio.Editors.SettingsDesigner.SettingsSingleFileGenerator", "10.0.0.0")]
+	internal sealed class Settings : System.Configuration.ApplicationSettingsBase
+	{
+		private static Settings defaultInstance;
+
+		public static Settings Default
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return defaultInstance;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static Settings()
+		{
+			defaultInstance = (System.Configuration.ApplicationSettingsBase.Synchronized(new Settings()) as Settings);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Settings()
+		{
+		}
+	}
+}
