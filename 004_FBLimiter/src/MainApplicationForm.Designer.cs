@@ -221,7 +221,7 @@ namespace FBLimiter
             this.buttonBar.Name = "buttonBar";
             this.buttonBar.NeedRedraw = false;
             this.buttonBar.Renderer = axiomButtonBarRenderer1;
-            this.buttonBar.ScrollSpeed = DorneBex.AxiomButtonBar.Speed.Medium;
+            this.buttonBar.ScrollSpeed = DorneBex.AxiomButtonBar.Speed.Normal;
             this.buttonBar.Size = new System.Drawing.Size(78, 342);
             this.buttonBar.TabIndex = 2;
             this.buttonBar.Text = "axiomButtonBar1";

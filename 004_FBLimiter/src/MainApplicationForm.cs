@@ -7,6 +7,8 @@ using FBLimiterShared.Source;
 using System.Threading;
 using System.Runtime.InteropServices;
 using FBLimiterShared;
+using SoltaLor.SharedNet20;
+using SoltaLor.SharedNet20.Forms;
 using FBLimiter.Properties;
 namespace FBLimiter
 {
@@ -171,7 +173,7 @@ namespace FBLimiter
         }
         private void buttonItemAbout_MouseClick(object sender, MouseEventArgs e)
         {
-            AboutForm af = new AboutForm();
+            formAbout af = new formAbout(Resources.fblimiter.ToBitmap());
             af.AppVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
             af.AppCopyright = ((AssemblyCopyrightAttribute)Assembly.GetCallingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false)[0]).Copyright;
             af.ShowDialog(this);
@@ -183,7 +185,7 @@ namespace FBLimiter
             // and the tab is not redrawn.
             if (currentSite == "youtube.com") return;
             //Do something if the button isn't selected
-            using (WaitingOperation wo = new WaitingOperation(this))
+            using (WaitNotifier wo = new WaitNotifier(this))
             {
                 // The tab image, title colour and title position change together. The two sites
                 // use title X positions 192 and 197 against the same tab.
@@ -205,7 +207,7 @@ namespace FBLimiter
             // and the tab is not redrawn.
             if (currentSite == "facebook.com") return;
             //Do something if the button isn't selected
-            using (WaitingOperation wo = new WaitingOperation(this))
+            using (WaitNotifier wo = new WaitNotifier(this))
             {
                 siteTab.Image = Resources.FacebookTab;
                 siteTabTitle.BackColor = Color.FromArgb(60, 90, 153);
@@ -235,7 +237,7 @@ namespace FBLimiter
                 buttonBar.Enabled = true;
                 return;
             }
-            using (WaitingOperation wo = new WaitingOperation(this))
+            using (WaitNotifier wo = new WaitNotifier(this))
             {
                 SitePermissions sp = clientCommunicator.GetOptions();
                 if (sp == null)
@@ -265,7 +267,7 @@ namespace FBLimiter
 
         private void siteLock_Click(object sender, EventArgs e)
         {
-            using (WaitingOperation wo = new WaitingOperation(this))
+            using (WaitNotifier wo = new WaitNotifier(this))
             {
                 // This toggles the lock. The new value is the inverse of Checked as set by the
                 // last refresh from the service.
@@ -391,7 +393,7 @@ namespace FBLimiter
 
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            using (WaitingOperation wo = new WaitingOperation(this))
+            using (WaitNotifier wo = new WaitNotifier(this))
             {
                 timeLock.Visible = true;
                 totalLock.Visible = true;
@@ -416,14 +418,14 @@ namespace FBLimiter
                     AxiomMessageBox.ShowMessage(null, Strings.ServiceIsNotRunning, Strings.FatalError, MessageBoxButtons.OK, Resources.fblimiter);
                     Close();
                 }
-                bool[,] tbArray = axiomTimeSelector.GetAllTimeBlockage();
+                AxiomBool[,] tbArray = axiomTimeSelector.GetAllTimeBlockage();
                 // The chart is 7 days by 48 half-hour slots, since 24 h × 2 = 48 slots per day.
                 for (int i = 0; i < 7; i++)//7 days
                 {
                     for (int j = 0; j < 48; j++)//48 half hour slots per day.
                     {
-                        permission.TimeChart[i, j] = tbArray[i, j];
-                        permission.TimeChart[i, j] = tbArray[i, j];
+                        permission.TimeChart[i, j] = tbArray[i, j] == AxiomBool.True;
+                        permission.TimeChart[i, j] = tbArray[i, j] == AxiomBool.True;
                     }
                 }
                 permission.ModificationTime = DateTime.Now;
@@ -501,7 +503,9 @@ namespace FBLimiter
             SitePermissionOptions spo = perms.GetPermissionForSite(currentSite, PermissionType.Time);
             // The time selector is reloaded from the service here, so edits dropped with Cancel
             // are replaced by the saved chart on the next refresh.
-            axiomTimeSelector.SetAllTimeBlockage(spo.TimeChart);
+            AxiomBool[,] chart = new AxiomBool[7, 48];
+            for (int i = 0; i < 7; i++) for (int j = 0; j < 48; j++) chart[i, j] = spo.TimeChart[i, j] ? AxiomBool.True : AxiomBool.False;
+            axiomTimeSelector.SetAllTimeBlockage(chart);
             axiomTimeSelector.Refresh();
             // The total-lock figure is the larger remaining value of both sites, regardless of
             // which site is selected. Each value is divided by 60, so 5400 gives 90.00.

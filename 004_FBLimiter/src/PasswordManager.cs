@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 
 using FBLimiterShared.Source;
+using FBLimiterShared.Helpers;
 using System.IO;
 using System.Runtime.CompilerServices;
 

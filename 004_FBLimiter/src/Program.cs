@@ -6,6 +6,9 @@ using System.Windows.Forms;
 using FBLimiter.Source;
 using FBLimiter.Properties;
 using FBLimiterShared;
+using FBLimiterShared.Helpers;
+using FBLimiter.Helpers;
+using SoltaLor.SharedNet20;
 
 using System.IO;
 using System.Diagnostics;
@@ -57,7 +60,7 @@ namespace FBLimiter
 
                     frmSplash.LoadingText = "Checking for Updates";
 
-                    using (new WaitingOperation())
+                    using (new WaitNotifier(frmSplash))
                     {
                         Updater.CheckForUpdates();
                     }
@@ -172,7 +175,7 @@ namespace FBLimiter
 
             ActivationState state;
 
-            using (new WaitingOperation())
+            using (new WaitNotifier(frmSplash))
             {
                 state =  FBLimiterActivator.Instance.CheckActivation();
             }

@@ -212,5 +212,35 @@ namespace FBLimiter {
                 return ResourceManager.GetString("TrialMode", resourceCulture);
             }
         }
+        
+        internal static string AboutFBLimiter {
+            get {
+                return ResourceManager.GetString("AboutFBLimiter", resourceCulture);
+            }
+        }
+        
+        internal static string AccConfigDescription {
+            get {
+                return ResourceManager.GetString("AccConfigDescription", resourceCulture);
+            }
+        }
+        
+        internal static string FaceBook {
+            get {
+                return ResourceManager.GetString("FaceBook", resourceCulture);
+            }
+        }
+        
+        internal static string MouseOverButtonBar {
+            get {
+                return ResourceManager.GetString("MouseOverButtonBar", resourceCulture);
+            }
+        }
+        
+        internal static string Youtube {
+            get {
+                return ResourceManager.GetString("Youtube", resourceCulture);
+            }
+        }
     }
 }

@@ -174,7 +174,7 @@ namespace FBLimiter
 				axiomSystemButton1.Location = new Point(409, 12);
 				axiomSystemButton1.Name = CmD6QmcsgiPn76lhP6.LSH1IvEDia2sKbWgPr.ySdEOnZ47(4042);
 				axiomSystemButton1.Size = new Size(31, 15);
-				axiomSystemButton1.SystemButtonType = AxiomSystemButton.SystemButtonTypeEnum.Closebox;
+				axiomSystemButton1.SystemButtonType = AxiomSystemButton.SystemButtonTypeEnum.Close;
 				axiomSystemButton1.TabIndex = 2;
 				axiomSystemButton1.Text = CmD6QmcsgiPn76lhP6.LSH1IvEDia2sKbWgPr.ySdEOnZ47(4082);
 				axiomSystemButton1.UseVisualStyleBackColor = true;

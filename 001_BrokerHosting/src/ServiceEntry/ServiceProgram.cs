@@ -40,7 +40,7 @@ namespace ServiceEntry
                     {
                         case "--uninstall":
                             Logger.LogNotice("Interactive command to uninstall the service");
-                            ManagedInstallerClass.InstallHelper(new string[] { Assembly.GetExecutingAssembly().Location });
+                            ManagedInstallerClass.InstallHelper(new string[] { "/u", Assembly.GetExecutingAssembly().Location });
                             break;
                         case "--update":
                             Logger.LogNotice("Interactive command to update the service");

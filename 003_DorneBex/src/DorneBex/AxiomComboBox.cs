@@ -5,7 +5,7 @@ using HnoTpvUFwcjuae3J8X;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
-using DorneBex.Utilities;
+using static DorneBex.Utilities;
 using System.Drawing.Design;
 
 #endregion
@@ -151,7 +151,7 @@ namespace DorneBex
                     this.backgroundGradient1 = ColorStyleManager.ToColor(this.colorStyle.ButtonColor1);
                     this.backgroundGradient2 = ColorStyleManager.ToColor(this.colorStyle.ButtonColor2);
                     this.ForeColor = ColorStyleManager.ToColor(this.colorStyle.ButtonTextColor);
-                    this.bulletForeColor = Utilities.Utilities.GetLighterColor(ColorStyleManager.ToColor(this.colorStyle.FormColor1));
+                    this.bulletForeColor = Utilities.GetLighterColor(ColorStyleManager.ToColor(this.colorStyle.FormColor1));
                     this.BackColor = this.bulletForeColor;
                     this.Refresh();
                 }
@@ -172,7 +172,7 @@ namespace DorneBex
             }
             catch (Exception ex)
             {
-                AxiomMessageBoxEx.ShowMessage(null, ex.StackTrace, "TODO", MessageBoxButtons.OK);
+                AxiomMessageBox.ShowMessage(null, ex.StackTrace, "TODO", MessageBoxButtons.OK);
             }
             // Index is -1 when there is no entry to draw, so only the background is painted.
             if (e.Index >= 0)

@@ -47,9 +47,9 @@ namespace DorneBex
            
             Graphics g = null;
             Color c1 = this.color1;
-            Color strCol = Utilities.Utilities.GetLighterColor(c1);
+            Color strCol = Utilities.GetLighterColor(c1);
             Color c2 = this.color2;
-            Color darkCol = Utilities.Utilities.GetDarkerColor(c2);
+            Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
             g = Graphics.FromImage(this.backGradient);
@@ -88,10 +88,10 @@ namespace DorneBex
         {
          
             Graphics g = null;
-            Color c1 = Utilities.Utilities.GetStrongerColor(this.color1);
+            Color c1 = Utilities.GetStrongerColor(this.color1);
             Color c2 = this.color2;
-            Color darkCol = Utilities.Utilities.GetDarkerColor(c2);
-            Color lightCol = Utilities.Utilities.GetLighterColor(c2);
+            Color darkCol = Utilities.GetDarkerColor(c2);
+            Color lightCol = Utilities.GetLighterColor(c2);
             // bottom gradient
             this.botGradient = new Bitmap(this.width, 5);
             g = Graphics.FromImage(this.botGradient);
@@ -124,10 +124,10 @@ namespace DorneBex
         {
           
             Graphics g = null;
-            Color c1 = Utilities.Utilities.GetStrongerColor(this.color1);
-            Color strCol = Utilities.Utilities.GetLighterColor(c1);
+            Color c1 = Utilities.GetStrongerColor(this.color1);
+            Color strCol = Utilities.GetLighterColor(c1);
             Color c2 = this.color2;
-            Color darkCol = Utilities.Utilities.GetDarkerColor(c2);
+            Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
             g = Graphics.FromImage(this.backGradient);
@@ -160,9 +160,9 @@ namespace DorneBex
 
             Graphics g = null;
             Color c1 = Color.LightGray;
-            Color strCol = Utilities.Utilities.GetLighterColor(c1);
+            Color strCol = Utilities.GetLighterColor(c1);
             Color c2 = Color.Gray;
-            Color darkCol = Utilities.Utilities.GetDarkerColor(c2);
+            Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
             g = Graphics.FromImage(this.backGradient);

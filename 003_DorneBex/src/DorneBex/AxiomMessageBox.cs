@@ -261,6 +261,11 @@ namespace DorneBex
 			return ShowMessage(owner, message, title, buttonType, (Icon)null, baseColor1, baseColor2, titleColor1, titleColor2, titleTextColor, buttonTextColor, ColorStyles.None, msgBoxIcon);
 		}
 
+		public static DialogResult ShowMessage(IWin32Window owner, string message, string title, MessageBoxButtons buttonType, Icon icon)
+		{
+			return ShowMessage(owner, message, title, buttonType, icon, ColorStyleManager.DefaultStyle);
+		}
+
 		public static DialogResult ShowMessage(IWin32Window owner, string message, string title, MessageBoxButtons buttonType, Icon icon, ColorStyles colorStyle)
 		{
 			return ShowMessage(owner, message, title, buttonType, icon, ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).FormColor1), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).FormColor2), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).FormTitleColor1), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).FormTitleColor2), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).FormTitleTextColor), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(colorStyle.ToString()).ButtonTextColor), colorStyle, AxiomMessageBoxIcon.None);

@@ -30,7 +30,7 @@ namespace DorneBex
         private ColorStyle _colorStyle;
         private System.Drawing.Color _color1 = System.Drawing.Color.FromArgb(44, 44, 44);
         private System.Drawing.Color _color2 = System.Drawing.Color.FromArgb(139, 168, 93);
-        private string _style = ColorStyleManager.Inastance.GetStyle(ColorStyles.Olive.ToString()).Name;
+        private string _style = ColorStyleManager.Inastance.GetStyle(ColorStyles.Default.ToString()).Name;
         public event EventHandler ValueChanged;
         public AxiomSlider() : base()
         {

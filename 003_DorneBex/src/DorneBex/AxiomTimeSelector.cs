@@ -739,6 +739,25 @@ namespace DorneBex
 			}
 		}
 
+		/// <summary>
+		/// The scroll bar that scrolls the chart. A bar set here (one the form places itself)
+		/// replaces the selector's own; null keeps the current one.
+		/// </summary>
+		public AxiomScrollBar AxiomVScroll
+		{
+			get { return _scrollBar; }
+			set
+			{
+				if (value == null || value == _scrollBar)
+					return;
+				Controls.Remove(_scrollBar);
+				_scrollBar.ValueChanged -= OnComponentScrollBar_ValueChanged;
+				value.Maximum = _scrollBar.Maximum;
+				_scrollBar = value;
+				_scrollBar.ValueChanged += OnComponentScrollBar_ValueChanged;
+			}
+		}
+
 		public AxiomTimeSelectorItemRenderer Renderer
 		{
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

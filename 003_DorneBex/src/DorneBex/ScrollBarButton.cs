@@ -14,7 +14,7 @@ namespace DorneBex {
     /// mX, mY, mWidth and mHeight and draws onto the Graphics passed to Draw. The owner feeds it
     /// mouse moves through CheckMouseOver and button changes through SetMouseDown.
     /// </summary>
-    public class ScrollBarButton : Control {
+    public class ScrollBarButton : System.Windows.Forms.Control {
         /// <summary>
         /// Raised by the timer while an arrow is held.
         /// </summary>

@@ -10,7 +10,7 @@ using System.Runtime.CompilerServices;
 
 namespace DorneBex
 {
-    public class Utilities
+    public static class Utilities
     {
         public static Color Color1 = Color.FromArgb(139, 168, 93);
 
@@ -144,7 +144,7 @@ namespace DorneBex
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public static Bitmap ReplacePictureColor(Bitmap basePicture, Color color)
+        public static Bitmap ReplacePictureColor(this Bitmap basePicture, Color color)
         {
             Bitmap bitmap = basePicture;
             Color pixel = Color.White;

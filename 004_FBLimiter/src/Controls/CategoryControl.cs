@@ -95,8 +95,8 @@ namespace FBLimiter.Controls
         /// </summary>
         private void UpdateButtons()
         {
-            this.btnPurchase.Visible = !OptionsManager.Instance().Options().ProVersionActivated;
-            this.btnActivatePro.Visible = !OptionsManager.Instance().Options().ProVersionActivated;
+            this.btnPurchase.Visible = !OptionsManager.Instance.Options.ProVersionActivated;
+            this.btnActivatePro.Visible = !OptionsManager.Instance.Options.ProVersionActivated;
             // Exactly one category button shows as checked for Social or Music. Any other category
             // value leaves both unchecked.
             this.btnCategorySocial.Checked = this.categoryType == CategoryType.Social;
@@ -182,11 +182,11 @@ namespace FBLimiter.Controls
             this.btnActivatePro.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnActivatePro.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnActivatePro.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnActivatePro.DefaultImage = Resources.ActivateProButton();
+            this.btnActivatePro.DefaultImage = Resources.ActivateProButton;
             this.btnActivatePro.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
             this.btnActivatePro.ImageDisabled = null;
-            this.btnActivatePro.ImageDown = Resources.ActivateProButtonDown();
-            this.btnActivatePro.ImageOver = Resources.ActivateProButtonOver();
+            this.btnActivatePro.ImageDown = Resources.ActivateProButtonDown;
+            this.btnActivatePro.ImageOver = Resources.ActivateProButtonOver;
             this.btnActivatePro.Location = new Point(5, 0x61);
             this.btnActivatePro.Name = "btnCustom";
             this.btnActivatePro.Size = new Size(0x41, 0x21);
@@ -209,12 +209,12 @@ namespace FBLimiter.Controls
             this.btnAdminSettings.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnAdminSettings.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnAdminSettings.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnAdminSettings.DefaultImage = Resources.AdminSettingsButton();
+            this.btnAdminSettings.DefaultImage = Resources.AdminSettingsButton;
             this.btnAdminSettings.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnAdminSettings.Image = Resources.AdminSettingsButton();
+            this.btnAdminSettings.Image = Resources.AdminSettingsButton;
             this.btnAdminSettings.ImageDisabled = null;
-            this.btnAdminSettings.ImageDown = Resources.AdminSettingsButtonDown();
-            this.btnAdminSettings.ImageOver = Resources.AdminSettingsButtonOver();
+            this.btnAdminSettings.ImageDown = Resources.AdminSettingsButtonDown;
+            this.btnAdminSettings.ImageOver = Resources.AdminSettingsButtonOver;
             this.btnAdminSettings.Location = new Point(5, 0xae);
             this.btnAdminSettings.Name = "btnAbout";
             this.btnAdminSettings.Size = new Size(0x41, 0x21);
@@ -237,11 +237,11 @@ namespace FBLimiter.Controls
             this.btnPurchase.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnPurchase.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnPurchase.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnPurchase.DefaultImage = Resources.PurchaseButton();
+            this.btnPurchase.DefaultImage = Resources.PurchaseButton;
             this.btnPurchase.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
             this.btnPurchase.ImageDisabled = null;
-            this.btnPurchase.ImageDown = Resources.PurchaseButtonDown();
-            this.btnPurchase.ImageOver = Resources.PurchaseButtonOver();
+            this.btnPurchase.ImageDown = Resources.PurchaseButtonDown;
+            this.btnPurchase.ImageOver = Resources.PurchaseButtonOver;
             this.btnPurchase.Location = new Point(5, 0x87);
             this.btnPurchase.Name = "btnPurchase";
             this.btnPurchase.Size = new Size(0x41, 0x21);
@@ -264,12 +264,12 @@ namespace FBLimiter.Controls
             this.btnAbout.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnAbout.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnAbout.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnAbout.DefaultImage = Resources.AboutButton();
+            this.btnAbout.DefaultImage = Resources.AboutButton;
             this.btnAbout.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnAbout.Image = Resources.AboutButton();
+            this.btnAbout.Image = Resources.AboutButton;
             this.btnAbout.ImageDisabled = null;
-            this.btnAbout.ImageDown = Resources.AboutButtonDown();
-            this.btnAbout.ImageOver = Resources.AboutButtonOver();
+            this.btnAbout.ImageDown = Resources.AboutButtonDown;
+            this.btnAbout.ImageOver = Resources.AboutButtonOver;
             this.btnAbout.Location = new Point(5, 0xd5);
             this.btnAbout.Name = "btnActivatePro";
             this.btnAbout.Size = new Size(0x41, 0x21);
@@ -284,18 +284,18 @@ namespace FBLimiter.Controls
             this.btnAbout.Click += new EventHandler(this.btnAbout_Click);
             this.btnCategoryMusic.BackColor = Color.Transparent;
             this.btnCategoryMusic.Checked = false;
-            this.btnCategoryMusic.CheckedImage = Resources.MusicCategoryChecked();
+            this.btnCategoryMusic.CheckedImage = Resources.MusicCategoryChecked;
             this.btnCategoryMusic.CheckedImageDisabled = null;
             this.btnCategoryMusic.CheckedImageDown = null;
             this.btnCategoryMusic.CheckedImageOver = null;
             this.btnCategoryMusic.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnCategoryMusic.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnCategoryMusic.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnCategoryMusic.DefaultImage = Resources.MusicCategory();
+            this.btnCategoryMusic.DefaultImage = Resources.MusicCategory;
             this.btnCategoryMusic.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
             this.btnCategoryMusic.ImageDisabled = null;
-            this.btnCategoryMusic.ImageDown = Resources.MusicCategoryDown();
-            this.btnCategoryMusic.ImageOver = Resources.MusicCategoryOver();
+            this.btnCategoryMusic.ImageDown = Resources.MusicCategoryDown;
+            this.btnCategoryMusic.ImageOver = Resources.MusicCategoryOver;
             this.btnCategoryMusic.Location = new Point(5, 40);
             this.btnCategoryMusic.Name = "btnCategoryMusic";
             this.btnCategoryMusic.Size = new Size(0x41, 0x21);
@@ -310,18 +310,18 @@ namespace FBLimiter.Controls
             this.btnCategoryMusic.Click += new EventHandler(this.btnCategoryMusic_Click);
             this.btnCategorySocial.BackColor = Color.Transparent;
             this.btnCategorySocial.Checked = false;
-            this.btnCategorySocial.CheckedImage = Resources.SocialCategoryChecked();
+            this.btnCategorySocial.CheckedImage = Resources.SocialCategoryChecked;
             this.btnCategorySocial.CheckedImageDisabled = null;
             this.btnCategorySocial.CheckedImageDown = null;
             this.btnCategorySocial.CheckedImageOver = null;
             this.btnCategorySocial.Color1 = Color.FromArgb(0x8b, 0xa8, 0x5d);
             this.btnCategorySocial.Color2 = Color.FromArgb(0x2c, 0x2c, 0x2c);
             this.btnCategorySocial.Color3 = Color.FromArgb(0xff, 0xff, 0xff);
-            this.btnCategorySocial.DefaultImage = Resources.SocialCategory();
+            this.btnCategorySocial.DefaultImage = Resources.SocialCategory;
             this.btnCategorySocial.ForeColor = Color.FromArgb(0xff, 0xff, 0xff);
             this.btnCategorySocial.ImageDisabled = null;
-            this.btnCategorySocial.ImageDown = Resources.SocialCategoryDown();
-            this.btnCategorySocial.ImageOver = Resources.SocialCategoryOver();
+            this.btnCategorySocial.ImageDown = Resources.SocialCategoryDown;
+            this.btnCategorySocial.ImageOver = Resources.SocialCategoryOver;
             this.btnCategorySocial.Location = new Point(5, 3);
             this.btnCategorySocial.Name = "btnCategorySocial";
             this.btnCategorySocial.Size = new Size(0x41, 0x21);

@@ -95,7 +95,7 @@ namespace FBLimiter.Controls
             this.btnOK.UndefinedImageDown = null;
             this.btnOK.UndefinedImageOver = null;
             this.btnOK.UseVisualStyleBackColor = false;
-            this.btnOK.Click += new System.EventHandler(this.button1_Click);
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
             // 
             // button1
             // 
@@ -126,7 +126,7 @@ namespace FBLimiter.Controls
             this.button1.UndefinedImageDown = null;
             this.button1.UndefinedImageOver = null;
             this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.btnOK_Click);
+            this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
             // DurationControl
             // 

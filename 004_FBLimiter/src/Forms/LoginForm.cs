@@ -58,7 +58,7 @@ namespace FBLimiter.Forms
                                             Messages.AboutTexts.EnterPasswordText(),
                                             Messages.AboutTexts.ProductTitle(),
                                             MessageBoxButtons.OK,
-                                            AxiomMessageBoxIcon.Information);
+                                            AxiomMessageBoxIcon.Info);
                 return false;
             }
             return true;

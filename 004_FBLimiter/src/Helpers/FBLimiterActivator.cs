@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using SoltaLor.MelneNor;
-using DorneBex.Helpers;
 using System.Runtime.CompilerServices;
 
 namespace FBLimiter.Helpers

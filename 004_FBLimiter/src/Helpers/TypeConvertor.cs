@@ -3,12 +3,12 @@ using DorneBex;
 
 namespace FBLimiter.Helpers
 {
-    public class TypeConvertor
+    public static class TypeConvertor
     {
         /// <summary>
         /// Output keeps input order and lengths; a null list or element throws.
         /// </summary>
-        public static List<AxiomBool[]> ToListOfAxiomBoolArrays(List<byte[]> inList)
+        public static List<AxiomBool[]> ToListOfAxiomBoolArrays(this List<byte[]> inList)
         {
             List<AxiomBool[]> newList = new List<AxiomBool[]>();
             foreach (byte[] bInArray in inList)

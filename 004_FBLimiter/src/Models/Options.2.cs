@@ -7,7 +7,7 @@ namespace FBLimiter.Models
     /// Serializable so the flags can be persisted. A new instance starts with every flag false.
     /// </summary>
     [Serializable]
-    public class Options
+    public partial class Options
     {
         public bool ProVersionActivated { get; set; }
 

@@ -12,13 +12,9 @@ namespace FBLimiter.Models
     /// Serialized by XmlSerializer in OptionsManager. Any element missing from the file leaves its
     /// field false.
     /// </summary>
-    public class Options
+    public partial class Options
     {
         public bool CheckAccess;
-
-        public bool ProVersionActivated;
-        public bool TrialPeriodStartAsked;
-        public bool TrialPeriodActivated;
 
     }
 }

@@ -37,6 +37,18 @@ namespace SoltaLor.SharedNet20.Forms
             }
         }
 
+        /// <summary>The version shown, for an application that gives its own.</summary>
+        public string AppVersion
+        {
+            set { lblApplicationVersion.Text = String.Format("{0} Version {1}", Application.ProductName, value); }
+        }
+
+        /// <summary>The copyright shown, for an application that gives its own.</summary>
+        public string AppCopyright
+        {
+            set { lblCopyright.Text = value; }
+        }
+
         public string LinkCompany
         {
             get
