@@ -26,6 +26,7 @@ namespace FBLimiterShared.Helpers
         public static void Initialize(string file)
         {
             logFile = file;
+            LogNotice("Log started");
         }
 
         public static void LogNotice(string message)

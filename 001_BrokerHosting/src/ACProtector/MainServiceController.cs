@@ -115,27 +115,34 @@ namespace ACProtector.Controllers
 
         private void Listen()
         {
-            BinaryFormatter formatter = new BinaryFormatter();
+            NamedPipeServerStream pipe = NewPipe();
             while (running)
             {
                 try
                 {
-                    using (NamedPipeServerStream pipe = new NamedPipeServerStream(ClientCommunicator.PipeName, PipeDirection.InOut, 1))
-                    {
-                        pipe.WaitForConnection();
-                        if (!running)
-                            break;
-                        object[] request = formatter.Deserialize(pipe) as object[];
-                        object answer = request != null && request.Length == 2 ? Handle(request[0] as string, request[1]) : false;
-                        formatter.Serialize(pipe, answer);
-                        pipe.Flush();
-                    }
+                    pipe.WaitForConnection();
+                    if (!running)
+                        break;
+                    object[] request = ClientCommunicator.ReadMessage(pipe) as object[];
+                    object answer = request != null && request.Length == 2 ? Handle(request[0] as string, request[1]) : false;
+                    ClientCommunicator.WriteMessage(pipe, answer);
                 }
                 catch (Exception ex)
                 {
                     Logger.LogException(ex);
                 }
+                // The next instance is made before this one closes, so that a client connecting
+                // in between finds the pipe listening.
+                NamedPipeServerStream next = NewPipe();
+                pipe.Dispose();
+                pipe = next;
             }
+            pipe.Dispose();
+        }
+
+        private static NamedPipeServerStream NewPipe()
+        {
+            return new NamedPipeServerStream(ClientCommunicator.PipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
         }
 
         private static ServiceState Load()

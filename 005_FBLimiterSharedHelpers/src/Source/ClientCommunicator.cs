@@ -36,6 +36,38 @@ namespace FBLimiterShared.Source
             return true.Equals(Request(SendExpirationDateCommand, date));
         }
 
+        /// <summary>Writes one message: its length, then the object in the binary formatter's form.</summary>
+        public static void WriteMessage(Stream stream, object message)
+        {
+            using (MemoryStream buffer = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(buffer, message);
+                stream.Write(BitConverter.GetBytes((int)buffer.Length), 0, 4);
+                buffer.WriteTo(stream);
+                stream.Flush();
+            }
+        }
+
+        /// <summary>Reads one message that WriteMessage wrote.</summary>
+        public static object ReadMessage(Stream stream)
+        {
+            byte[] data = ReadExactly(stream, BitConverter.ToInt32(ReadExactly(stream, 4), 0));
+            using (MemoryStream buffer = new MemoryStream(data))
+                return new BinaryFormatter().Deserialize(buffer);
+        }
+
+        private static byte[] ReadExactly(Stream stream, int count)
+        {
+            byte[] data = new byte[count];
+            for (int read = 0, n; read < count; read += n)
+            {
+                n = stream.Read(data, read, count - read);
+                if (n == 0)
+                    throw new EndOfStreamException();
+            }
+            return data;
+        }
+
         private object Request(string command, object argument)
         {
             try
@@ -43,10 +75,8 @@ namespace FBLimiterShared.Source
                 using (NamedPipeClientStream pipe = new NamedPipeClientStream(".", PipeName, PipeDirection.InOut))
                 {
                     pipe.Connect(ConnectTimeout);
-                    BinaryFormatter formatter = new BinaryFormatter();
-                    formatter.Serialize(pipe, new object[] { command, argument });
-                    pipe.Flush();
-                    return formatter.Deserialize(pipe);
+                    WriteMessage(pipe, new object[] { command, argument });
+                    return ReadMessage(pipe);
                 }
             }
             catch (Exception ex)
