@@ -32,7 +32,9 @@ namespace FBLimiter.Tests
                     return;
                 seen.Add(form);
                 Seen.Add(form.Text);
-                this.steps.Dequeue()(form);
+                // Run after this tick, so that a window the step opens is answered too.
+                Action<Form> step = this.steps.Dequeue();
+                form.BeginInvoke(new Action(() => step(form)));
             };
             timer.Start();
         }

@@ -190,7 +190,9 @@ namespace DorneBex
             // Writes into a new bitmap and leaves the source unchanged. Green-key and transparent
             // pixels stay transparent in the result.
             Bitmap bitmap = new Bitmap(source.Width, source.Height);
-            bitmap.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+            // Mono's in-memory bitmaps report 0 dpi, which SetResolution refuses; they keep the default.
+            if (source.HorizontalResolution > 0 && source.VerticalResolution > 0)
+                bitmap.SetResolution(source.HorizontalResolution, source.VerticalResolution);
             Color pixel = Color.FromArgb(255, 255, 255, 255);
             // The percentage is clamped to the range 0 to 100 and scales alpha. At 50 percent,
             // alpha 255 becomes 127.
