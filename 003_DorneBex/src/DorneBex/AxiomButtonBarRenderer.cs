@@ -29,8 +29,9 @@ namespace DorneBex
 			}
 			if (image != null)
 				e.Graphics.DrawImage(image, e.Bounds);
-			else if (item.Name != null)
-				e.Graphics.DrawString(item.Name, e.Bar.Font, item.Disabled ? Brushes.Gray : Brushes.White, e.Bounds);
+			if (item.Name != null)
+				using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Far })
+					e.Graphics.DrawString(item.Name, e.Bar.Font, item.Disabled ? Brushes.Gray : Brushes.White, e.Bounds, format);
 		}
 
 		public virtual void DrawUpButton(AxiomButtonBarItemRendererEventArgs e)
