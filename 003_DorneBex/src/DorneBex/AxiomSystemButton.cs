@@ -322,6 +322,16 @@ namespace DorneBex
 
         #region Paint
         /// <summary>
+        /// Mono's Font setter repaints for every new Font object, even an equal one, so an equal
+        /// font is not set again from OnPaint (which would repaint without end).
+        /// </summary>
+        private void UseFont(Font font)
+        {
+            if (!font.Equals(Font))
+                Font = font;
+        }
+
+        /// <summary>
         /// Calculations and draw the button.
         /// </summary>
         /// <param name="pevent"></param>
@@ -341,11 +351,11 @@ namespace DorneBex
                 case SystemButtonTypeEnum.Minimize:
                     // Font and Text are reassigned on every paint from the button type. Values set
                     // elsewhere are overwritten before drawing.
-                    Font = new Font(DorneBex.Resource.FontNames.Tahoma_Bold_20.ToString(), 20, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel);
+                    UseFont(new Font(DorneBex.Resource.FontNames.Tahoma_Bold_20.ToString(), 20, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel));
                     Text = "_";
                     break;
                 case SystemButtonTypeEnum.Close:
-                    Font = new Font(DorneBex.Resource.FontNames.Comic_Sans_MS_Bold_12.ToString(), 11, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel);
+                    UseFont(new Font(DorneBex.Resource.FontNames.Comic_Sans_MS_Bold_12.ToString(), 11, System.Drawing.FontStyle.Bold, GraphicsUnit.Pixel));
                     Text = "X";
                     break;
             }
