@@ -128,6 +128,22 @@ namespace FBLimiter.Tests
         }
 
         [Fact]
+        public void SystemButtonSetsItsGlyphFontOnceNotOnEveryPaint()
+        {
+            AxiomSystemButton close = new AxiomSystemButton { SystemButtonType = AxiomSystemButton.SystemButtonTypeEnum.Close, Size = new Size(31, 15) };
+            int changes = 0;
+            close.FontChanged += delegate { changes++; };
+            using (Bitmap canvas = new Bitmap(31, 15))
+            using (Graphics g = Graphics.FromImage(canvas))
+            {
+                Ui.Call(close, "OnPaint", new PaintEventArgs(g, close.ClientRectangle));
+                Ui.Call(close, "OnPaint", new PaintEventArgs(g, close.ClientRectangle));
+            }
+            Assert.Equal(1, changes);
+            Assert.Equal("X", close.Text);
+        }
+
+        [Fact]
         public void SliderIsUndefinedOnlyWhileUndefinedValuesAreSet()
         {
             AxiomSlider slider = new AxiomSlider();
