@@ -12,11 +12,6 @@ namespace FBLimiterShared.Helpers
         private static readonly object sync = new object();
         private static string logFile;
 
-        public static string LogFile
-        {
-            get { return logFile; }
-        }
-
         public static void Initialize(string folder, string fileName)
         {
             Directory.CreateDirectory(folder);

@@ -6,7 +6,7 @@ namespace DorneBex
 {
 	/// <summary>
 	/// One row (or arrow) of an AxiomButtonBar. The bar hands it every mouse event with the
-	/// bounds it is drawn at; the item keeps its hover and pressed state from them and raises
+	/// bounds it is drawn at; the item keeps its hover state from them and raises
 	/// MouseClick, with itself as sender, for a click inside those bounds while enabled.
 	/// </summary>
 	public class AxiomButtonBarItem
@@ -17,7 +17,6 @@ namespace DorneBex
 		public Image ItemDisabledImage { get; set; }
 		public bool Disabled { get; set; }
 		public bool IsOver { get; private set; }
-		public bool IsDown { get; private set; }
 
 		public event MouseEventHandler MouseClick;
 		public event EventHandler MouseEnter;
@@ -38,26 +37,11 @@ namespace DorneBex
 					handler(this, EventArgs.Empty);
 				bar.Invalidate();
 			}
-			switch (args.State)
-			{
-				case AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_DOWN:
-					IsDown = inside;
-					bar.Invalidate();
-					break;
-				case AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_UP:
-					IsDown = false;
-					bar.Invalidate();
-					break;
-				case AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_CLICK:
-					if (inside && !Disabled)
-					{
-						if (MouseClick != null)
-							MouseClick(this, me);
-						return true;
-					}
-					break;
-			}
-			return false;
+			if (args.State != AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_CLICK || !inside || Disabled)
+				return false;
+			if (MouseClick != null)
+				MouseClick(this, me);
+			return true;
 		}
 	}
 
