@@ -7,13 +7,12 @@ using Xunit;
 
 namespace FBLimiter.Tests
 {
+    [Collection(InstalledClient.Name)]
     public class AccountTests
     {
-        private static readonly string RegistrationFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SoltaLor", "FBLimiter", "Version 1", "System.opt");
-
         private static void Register(string user, string password, string answer)
         {
-            File.Delete(RegistrationFile);
+            File.Delete(InstalledFiles.RegistrationFile);
             Assert.True(PasswordManager.Instance.Register(user, password, user + "@example.org", "Favourite colour?", answer));
         }
 
@@ -33,7 +32,7 @@ namespace FBLimiter.Tests
         [Fact]
         public void FirstStartRegistersOnlyWithEveryFieldAndMatchingPasswords()
         {
-            File.Delete(RegistrationFile);
+            File.Delete(InstalledFiles.RegistrationFile);
             Assert.True(PasswordManager.Instance.FirstTimeStarting());
             using (RegisterForm form = new RegisterForm())
             {
@@ -143,7 +142,7 @@ namespace FBLimiter.Tests
         [Fact]
         public void PasswordManagerMatchesTheAnswerCaseFreeAndOnlyForItsUser()
         {
-            File.Delete(RegistrationFile);
+            File.Delete(InstalledFiles.RegistrationFile);
             Assert.True(PasswordManager.Instance.FirstTimeStarting());
             Assert.False(PasswordManager.Instance.Login("", ""));
             string user, email;
@@ -155,7 +154,7 @@ namespace FBLimiter.Tests
             Assert.False(PasswordManager.Instance.DeleteRegistration("adam", "blue sky"));
             Assert.False(PasswordManager.Instance.DeleteRegistration("eve", "blue"));
             Assert.True(PasswordManager.Instance.DeleteRegistration("eve", "BLUE SKY"));
-            Assert.False(File.Exists(RegistrationFile));
+            Assert.False(File.Exists(InstalledFiles.RegistrationFile));
         }
     }
 }

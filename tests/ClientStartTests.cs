@@ -11,6 +11,7 @@ using Xunit;
 
 namespace FBLimiter.Tests
 {
+    [Collection(InstalledClient.Name)]
     public class ClientStartTests
     {
         [Fact]
@@ -43,6 +44,7 @@ namespace FBLimiter.Tests
                 finally
                 {
                     service.Kill();
+                    service.WaitForExit();
                 }
             }
             Assert.False((bool)Ui.Call(typeof(Program), "IsProcessOpen", "NoSuchServiceProcess"));

@@ -11,6 +11,7 @@ using Xunit;
 namespace FBLimiter.Tests
 {
     /// <summary>The main window against the real service controller, serving on its pipe.</summary>
+    [Collection(InstalledClient.Name)]
     public class MainWindowTests : IDisposable
     {
         private readonly MainApplicationForm form;

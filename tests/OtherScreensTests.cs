@@ -15,6 +15,7 @@ using Xunit;
 
 namespace FBLimiter.Tests
 {
+    [Collection(InstalledClient.Name)]
     public class OtherScreensTests
     {
         private static Form Host(Control control)

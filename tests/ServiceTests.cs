@@ -7,6 +7,7 @@ using Xunit;
 
 namespace FBLimiter.Tests
 {
+    [Collection(InstalledClient.Name)]
     public class ServiceTests
     {
         [Fact]

@@ -504,7 +504,13 @@ namespace FBLimiter
             // The time selector is reloaded from the service here, so edits dropped with Cancel
             // are replaced by the saved chart on the next refresh.
             AxiomBool[,] chart = new AxiomBool[7, 48];
-            for (int i = 0; i < 7; i++) for (int j = 0; j < 48; j++) chart[i, j] = spo.TimeChart[i, j] ? AxiomBool.True : AxiomBool.False;
+            for (int i = 0; i < 7; i++)
+            {
+                for (int j = 0; j < 48; j++)
+                {
+                    chart[i, j] = spo.TimeChart[i, j] ? AxiomBool.True : AxiomBool.False;
+                }
+            }
             axiomTimeSelector.SetAllTimeBlockage(chart);
             axiomTimeSelector.Refresh();
             // The total-lock figure is the larger remaining value of both sites, regardless of

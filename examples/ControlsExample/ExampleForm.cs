@@ -33,8 +33,8 @@ namespace ControlsExample
             AxiomComboBox combo = new AxiomComboBox { Location = new Point(10, 40), Size = new Size(150, 22) };
             combo.Items.AddRange(new object[] { "Default", "Gold", "Red", "Green", "Blue" });
             combo.SelectedIndex = 0;
-            AxiomSlider slider = new AxiomSlider { Location = new Point(10, 75), Size = new Size(300, 60), Maximum = 10 };
-            Label value = new Label { Location = new Point(320, 90), AutoSize = true };
+            AxiomSlider slider = new AxiomSlider { Location = new Point(10, 75), Size = new Size(300, 60), Maximum = 10, Steps = 11, ShowValueTitles = true };
+            Label value = new Label { Location = new Point(320, 90), AutoSize = true, ForeColor = Color.Black };
             slider.ValueChanged += delegate { value.Text = "Value: " + slider.Value; };
             Button message = new Button { Location = new Point(10, 150), Size = new Size(150, 25), Text = "Show message" };
             message.Click += delegate
@@ -49,7 +49,7 @@ namespace ControlsExample
             rows.Columns.Add("site", "Site");
             rows.Rows.Add("facebook.com");
             rows.Rows.Add("youtube.com");
-            Label selected = new Label { Dock = DockStyle.Bottom };
+            Label selected = new Label { Dock = DockStyle.Bottom, ForeColor = Color.Black };
             rows.SelectionChanged += delegate { selected.Text = "Selected rows: " + string.Join(", ", rows.GetSelectedIndexes()); };
             grid.Controls.Add(rows);
             grid.Controls.Add(selected);
