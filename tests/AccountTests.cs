@@ -155,6 +155,13 @@ namespace FBLimiter.Tests
             Assert.False(PasswordManager.Instance.DeleteRegistration("eve", "blue"));
             Assert.True(PasswordManager.Instance.DeleteRegistration("eve", "BLUE SKY"));
             Assert.False(File.Exists(InstalledFiles.RegistrationFile));
+
+            // A cut-off file is read as no registration, and is not left open.
+            Register("eve", "pw", "Blue Sky");
+            File.WriteAllBytes(InstalledFiles.RegistrationFile, File.ReadAllBytes(InstalledFiles.RegistrationFile).Take(40).ToArray());
+            Assert.False(PasswordManager.Instance.Login("eve", "pw"));
+            Assert.True(PasswordManager.Instance.FirstTimeStarting());
+            File.Delete(InstalledFiles.RegistrationFile);
         }
     }
 }

@@ -106,7 +106,7 @@ namespace FBLimiter
                 this.DialogResult = DialogResult.Cancel;
                 this.Close();
             }
-
+            pwf.Dispose();
         }
 
         protected override void Dispose(bool disposing)

@@ -168,15 +168,17 @@ namespace FBLimiter
 
         private void buttonItemAccSettings_MouseClick(object sender, MouseEventArgs e)
         {
-            AccountSettingsForm asf = new AccountSettingsForm();
-            asf.ShowDialog();
+            using (AccountSettingsForm asf = new AccountSettingsForm())
+                asf.ShowDialog();
         }
         private void buttonItemAbout_MouseClick(object sender, MouseEventArgs e)
         {
-            formAbout af = new formAbout(Resources.fblimiter.ToBitmap());
-            af.AppVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
-            af.AppCopyright = ((AssemblyCopyrightAttribute)Assembly.GetCallingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false)[0]).Copyright;
-            af.ShowDialog(this);
+            using (formAbout af = new formAbout(Resources.fblimiter.ToBitmap()))
+            {
+                af.AppVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
+                af.AppCopyright = ((AssemblyCopyrightAttribute)Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyCopyrightAttribute), false)[0]).Copyright;
+                af.ShowDialog(this);
+            }
         }
 
         private void buttonItemYoutube_MouseClick(object sender, MouseEventArgs e)
@@ -258,6 +260,7 @@ namespace FBLimiter
                 {
                     AxiomMessageBox.ShowMessage(null, Strings.ServiceIsNotRunning, Strings.FatalError, MessageBoxButtons.OK, Resources.fblimiter);
                     Close();
+                    return;
                 }
                 RefreshOptions(sp);
                 buttonBar.Enabled = true;
@@ -288,6 +291,7 @@ namespace FBLimiter
                 {
                     AxiomMessageBox.ShowMessage(null, Strings.ServiceIsNotRunning, Strings.FatalError, MessageBoxButtons.OK, Resources.fblimiter);
                     Close();
+                    return;
                 }
                 RefreshOptions(sp);
                 buttonBar.Enabled = true;
@@ -349,13 +353,13 @@ namespace FBLimiter
                     var y = pos.Y - Location.Y;
                     Point point = new Point(x, y);
                     axiomContextMenuStrip1.TopLevel = true;
+                    axiomContextMenuStrip1.MouseClick -= axiomContextMenuStrip1_Click;
                     axiomContextMenuStrip1.MouseClick += axiomContextMenuStrip1_Click;
                     axiomContextMenuStrip1.Show(this, point);
-                    break;
+                    // Handled here, so the system menu does not open as well.
+                    return;
             }
 
-            // The message is still passed to the base handler, so default processing happens after
-            // the custom menu is shown.
             base.WndProc(ref m);
         }
 #endregion
@@ -365,7 +369,7 @@ namespace FBLimiter
             var item = acms.GetItemAt(e.X, e.Y);
             // Items are matched by their display text. Renaming a menu item in the designer turns
             // its click into a no-op.
-            switch (item.Text)
+            switch (item?.Text)
             {
                 case "Minimize":
                     {
@@ -417,6 +421,7 @@ namespace FBLimiter
                     //Some random error from the server, we shouldn't be here.
                     AxiomMessageBox.ShowMessage(null, Strings.ServiceIsNotRunning, Strings.FatalError, MessageBoxButtons.OK, Resources.fblimiter);
                     Close();
+                    return;
                 }
                 AxiomBool[,] tbArray = axiomTimeSelector.GetAllTimeBlockage();
                 // The chart is 7 days by 48 half-hour slots, since 24 h × 2 = 48 slots per day.
@@ -437,6 +442,7 @@ namespace FBLimiter
                 {
                     AxiomMessageBox.ShowMessage(null, Strings.ServiceIsNotRunning, Strings.FatalError, MessageBoxButtons.OK, Resources.fblimiter);
                     Close();
+                    return;
                 }
                 buttonBar.Enabled = true;
                 RefreshOptions(sp);
@@ -476,7 +482,7 @@ namespace FBLimiter
             {
                 // The loop waits first, so its first refresh comes 10 minutes after load.
                 Thread.Sleep(10 * 60 * 1000); //10 minutes.
-                RefreshOptions();
+                Invoke(new MethodInvoker(() => RefreshOptions()));
             }
         }
 

@@ -118,9 +118,19 @@ namespace FBLimiter
                 stream = new FileStream(PasswordFile, FileMode.Open, FileAccess.Read);
 
                 System.IO.MemoryStream encrypedStream;
-                encrypedStream = DecryptMemoryStream(stream);
-
-                stream.Close();
+                try
+                {
+                    encrypedStream = DecryptMemoryStream(stream);
+                }
+                catch (Exception ex)
+                {
+                    Logger.LogException(ex);
+                    return null;
+                }
+                finally
+                {
+                    stream.Close();
+                }
 
                 encrypedStream.Position = 0;
 
@@ -169,10 +179,11 @@ namespace FBLimiter
 
             try
             {
-                FileStream stream = new FileStream(PasswordFile, FileMode.Create);
-                stream.Write(passwords, 0, passwords.Length);
-                stream.Flush();
-                stream.Close();
+                using (FileStream stream = new FileStream(PasswordFile, FileMode.Create))
+                {
+                    stream.Write(passwords, 0, passwords.Length);
+                    stream.Flush();
+                }
             }
             catch
             {

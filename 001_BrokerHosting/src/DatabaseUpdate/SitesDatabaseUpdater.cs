@@ -12,8 +12,8 @@ namespace DatabaseUpdate
     {
         const int IDLE_TIME_BETWEEN_CYCLES = 1800000;
         const int IDLE_TIME_BETWEEN_FIRST_CYCLE = 300000;
-        const string SITES_VERSION_LINK = @"http://updates.example/software_files/sites_version.txt";
-        const string SITES_DB_LINK = @"http://updates.example/software_files/sites.db";
+        const string SITES_VERSION_LINK = @"https://updates.example/software_files/sites_version.txt";
+        const string SITES_DB_LINK = @"https://updates.example/software_files/sites.db";
 
         static SitesDatabaseUpdater mInstance;
         bool mIsRunning;
@@ -39,8 +39,8 @@ namespace DatabaseUpdate
                 if (stamp > mUpdateTimestamp || !File.Exists(FileHelper.SitesDatabaseLocation))
                 {
                     Logger.LogNotice("An update of the sites file is avaialble, beginning the update process");
-                    string tempFile = Path.Combine(FileHelper.ApplicationProgramDataFolder, Path.GetTempFileName());
-                    string tempDbFile = Path.Combine(FileHelper.ApplicationProgramDataFolder, Path.GetTempFileName() + ".old");
+                    string tempFile = Path.Combine(FileHelper.ApplicationProgramDataFolder, Path.GetRandomFileName());
+                    string tempDbFile = Path.Combine(FileHelper.ApplicationProgramDataFolder, Path.GetRandomFileName() + ".old");
                     
                     client.DownloadFile(SITES_DB_LINK, tempFile);
 
@@ -75,7 +75,7 @@ namespace DatabaseUpdate
             }
             finally
             {
-                client = null;
+                client.Dispose();
                 // reacquire the db lock
                 ServiceSettings.ApplicationController.GetController().RehhspDAOToUpdate(true);
             }

@@ -173,7 +173,9 @@ namespace TimeSynchronization
                     {
                         if (mCurrentTicksTimeMs > forceOffsetValidation)
                         {
-                            mCachedSystemTime = GetBestSystemTimeSecondsUTC();
+                            mSavedStartTimeMs = GetBestSystemTimeSecondsUTC();
+                            mCachedSystemTime = mSavedStartTimeMs;
+                            start = mFastStopWatch.MarkTickStart();
 
                             if (!mHasNetworkTime)
                                 forceOffsetValidation = DEFAULT_FORCE_INDEFINIT_TIME_RUN;

@@ -670,7 +670,7 @@ namespace DorneBex
 
                     container = new Bitmap(this.Width, this.Height);
                     Graphics grpCtrl = Graphics.FromImage(container);
-                    grpCtrl.DrawImage(f.BackgroundImage, -MilocPoint.X - 15, -MilocPoint.Y);
+                    grpCtrl.DrawImage(f.BackgroundImage, -MilocPoint.X, -MilocPoint.Y);
                     
 
                 }

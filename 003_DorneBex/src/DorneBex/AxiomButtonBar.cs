@@ -424,11 +424,11 @@ namespace DorneBex
 										 this.Width - buttonPadding.Right - buttonPadding.Left, // width of the control - the right and left of the button
 										 this.ButtonHeight); // the height of the button
 				defaultTop += this.ButtonHeight + buttonPadding.Bottom; // add the ButtonHeight and the buttonPadding.Bottom to the default top
-				// Only the row's top edge is tested. A row partly hidden under the down arrow
-				// still gets events, while rows scrolled above the top do not.
+				// Only the row's top edge is tested, so rows scrolled above the top get no events. A
+				// row partly hidden under the down arrow is cut off at the arrow.
 				if (drawRect.Y <= Height - this.downButtonHeight && drawRect.Y >= 0) // if the Y position is not overflowing off the control
 				{
-					clicked = item.Update(new AxiomButtonBarItemMouseArgs(drawRect.X, drawRect.Y, drawRect.Width, drawRect.Height, state), e, this); // check if any mouse changes has been applied
+					clicked = item.Update(new AxiomButtonBarItemMouseArgs(drawRect.X, drawRect.Y, drawRect.Width, Math.Min(drawRect.Height, Height - this.downButtonHeight - drawRect.Y), state), e, this); // check if any mouse changes has been applied
 					// Only an enabled item's click reaches subscribers. The cast holds because
 					// every caller here passes MouseEventArgs.
 					if (clicked && state == AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_CLICK && this.Click != null && !item.Disabled) // if the button was clicked, Click event is not null and the button is able to fetch the event

@@ -64,6 +64,7 @@ namespace DorneBex
                 if (mStyle == null)
                 {
                     color1 = value;
+                    bmpImage1 = null;
                     Refresh();
                 }
                 else
@@ -73,6 +74,7 @@ namespace DorneBex
                         if (mStyle.Name == ColorStyles.None.ToString())
                         {
                             color1 = value;
+                            bmpImage1 = null;
                             Refresh();
                         }
                     }
@@ -91,6 +93,7 @@ namespace DorneBex
                 if (mStyle == null)
                 {
                     color2 = value;
+                    bmpImage1 = null;
                     Refresh();
                 }
                 else
@@ -100,6 +103,7 @@ namespace DorneBex
                         if (mStyle.Name == ColorStyles.None.ToString())
                         {
                             color2 = value;
+                            bmpImage1 = null;
                             Refresh();
                         }
                     }
@@ -131,6 +135,7 @@ namespace DorneBex
                     color1 = ColorStyleManager.ToColor(mStyle.ButtonColor1);
                     color2 = ColorStyleManager.ToColor(mStyle.ButtonColor2);
                     ForeColor = ColorStyleManager.ToColor(mStyle.ButtonTextColor);
+                    bmpImage1 = null;
                     Refresh();
                 }
                 else
@@ -256,6 +261,7 @@ namespace DorneBex
             {
                 isChecked = value;
                 OnChecked();
+                Invalidate();
             }
         }
 
@@ -301,7 +307,7 @@ namespace DorneBex
         {
             base.OnPaint(e);
 
-            // The two box images are built lazily on the first paint and reused after that; the
+            // The two box images are built lazily on the first paint and after a colour change; the
             // first is tinted with Color1 and Color2, the second is grey for the disabled state.
             if (bmpImage1 == null || bmpImage2 == null)
             {

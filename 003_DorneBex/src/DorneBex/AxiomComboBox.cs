@@ -255,19 +255,18 @@ namespace DorneBex
             if (this.Site == null || !this.Site.DesignMode)
             {
                 if (this.SelectedItem != null)
-                    selectedText = this.SelectedItem as string;
+                    selectedText = this.SelectedItem.ToString();
                 int width = this.DropDownWidth;
                 int height = 0;
-                // Entries must be strings, because the foreach casts each one and throws on any
-                // other type.
-                foreach (string item in this.Items)
+                // Entries of any type are measured by their text, as DrawItem shows them.
+                foreach (object item in this.Items)
                 {
                     // Width only grows. It is the widest entry at 11 px plus 10, or the current
                     // DropDownWidth if that is larger. For example, an entry measuring 150 with
                     // DropDownWidth 121 gives 160.
-                    int itemWidth = (int)e.Graphics.MeasureString(item, new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel)).Width + 10;
+                    int itemWidth = (int)e.Graphics.MeasureString(item.ToString(), new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel)).Width + 10;
                     width = width < itemWidth ? itemWidth : width;
-                    height += (int)e.Graphics.MeasureString(item, new Font("Verdana", 13f, FontStyle.Regular, GraphicsUnit.Pixel)).Height;
+                    height += (int)e.Graphics.MeasureString(item.ToString(), new Font("Verdana", 13f, FontStyle.Regular, GraphicsUnit.Pixel)).Height;
                 }
                 this.DropDownWidth = width;
                 // The height is the sum of the entry heights at 13 px. An empty list falls back to

@@ -68,7 +68,12 @@ namespace DorneBex
         public int Steps
         {
             get => _steps;
-            set => _steps = value;
+            set
+            {
+                _steps = value;
+                _drawControl = true;
+                Refresh();
+            }
         }
         public bool Undefined => _undefined;
         [Description("Shows text that represents value at points."), Browsable(true)]
@@ -108,11 +113,14 @@ namespace DorneBex
         {
             if (_valueTitles == null || _buttonLocations == null)
                 return;
-            int offset = (_valueTitles[1] - _valueTitles[0]) / 2;
+            int nearest = int.MaxValue;
             for (int i = 0; i < Steps; i++)
             {
-                if (value == _valueTitles[i] || Math.Abs(_valueTitles[i] - value) < offset)
+                if (Math.Abs(_valueTitles[i] - value) < nearest)
+                {
+                    nearest = Math.Abs(_valueTitles[i] - value);
                     _buttonLocation = _buttonLocations[i];
+                }
             }
         }
         private void DrawTrack(Graphics g)
@@ -201,8 +209,6 @@ namespace DorneBex
         }
         private void DrawValueTitles(Graphics g)
         {
-            if (!ShowValueTitles)
-                return;
             int locationY = 12 + ImageResources.GetButtonPicture().Height;
             if (!string.IsNullOrEmpty(Text))
                 locationY = locationY + (int)g.MeasureString(Text, Font).Height;
@@ -216,7 +222,8 @@ namespace DorneBex
                 _valueTitles[i] = Convert.ToInt32(Math.Round(i * stepValue + Minimum, 0));
                 string title = string.Format("{0}", Math.Round(i * stepValue + Minimum, 0));
                 float valueOffset = g.MeasureString(title, Font).Width / 2f;
-                g.DrawString(title, Font, new SolidBrush(ForeColor), new Point((int)(i * stretchX + buttonOffsetX - valueOffset), locationY));
+                if (ShowValueTitles)
+                    g.DrawString(title, Font, new SolidBrush(ForeColor), new Point((int)(i * stretchX + buttonOffsetX - valueOffset), locationY));
             }
         }
         private void DrawCaption(Graphics g)
@@ -240,13 +247,13 @@ namespace DorneBex
             base.OnPaint(e);
             RenderBackground(e.Graphics.DpiX, e.Graphics.DpiY);
             e.Graphics.DrawImage(_buffer, 0, 0, _buffer.Width, _buffer.Height);
+            DrawValueTitles(e.Graphics);
             if (_refreshButtonLocation)
             {
                 UpdateButtonLocation(_value);
                 _refreshButtonLocation = false;
             }
             DrawCaption(e.Graphics);
-            DrawValueTitles(e.Graphics);
             DrawButton(e.Graphics);
         }
         protected override void OnSizeChanged(EventArgs e)

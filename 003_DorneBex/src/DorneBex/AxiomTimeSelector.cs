@@ -80,10 +80,10 @@ namespace DorneBex
 		private AxiomTimeSelectorItem itemMouseOverLast;
 
 		// mouse coordinates
-		private static int mouseX;
-		private static int mouseY;
-		private static int mouseYRealTime;
-		private static int _scrollBarValue = 0;
+		private int mouseX;
+		private int mouseY;
+		private int mouseYRealTime;
+		private int _scrollBarValue = 0;
 
 		// contex menus
 		private AxiomContextMenuStrip		_ContextMenuStrip;
@@ -491,8 +491,8 @@ namespace DorneBex
 		private void AxiomTimeSelector_MouseMove(object sender, MouseEventArgs e)
 		{
 			// mouse x, y
-			AxiomTimeSelector.mouseX = e.X ;
-			AxiomTimeSelector.mouseY = e.Y;
+			this.mouseX = e.X ;
+			this.mouseY = e.Y;
 			if ( _scrollBar != null )
 			{
 				// The scroll bar gets focus on every move over the control while it is not already
@@ -503,11 +503,11 @@ namespace DorneBex
 				// scrolled Y. The corner and the day header are painted at fixed positions and use
 				// mouseY. Example: the pointer at y = 100 with the bar at 60 gives content
 				// position 160.
-				AxiomTimeSelector.mouseYRealTime = mouseY + _scrollBarValue;
+				this.mouseYRealTime = mouseY + _scrollBarValue;
 			}
 			else
 			{
-				AxiomTimeSelector.mouseYRealTime = mouseY;
+				this.mouseYRealTime = mouseY;
 			}
 
 			this.ChkMouseOver ( false );
@@ -906,7 +906,7 @@ namespace DorneBex
 					strTimeTemp = string.Format( leftpadding_ + "{0}", (_24HourCount) ) ;
 					// end hour
 					strTimeText = string.Format( rightpadding_ + "{0}", (_24HourCount ) + _30MinCount ) ;
-					strTimeText = strTimeText == "24:" ? "00:" : strTimeText; 
+					strTimeText = strTimeText == "24" ? "00" : strTimeText; 
 
 					strMinuteFrom = _30MinCount == 0 ? Resources2.ResourceStrings.dp(1882) : Resources2.ResourceStrings.dp(1874);
 					strMinuteTo = _30MinCount == 0 ? Resources2.ResourceStrings.dp(1898) : Resources2.ResourceStrings.dp(1890);
@@ -1031,8 +1031,8 @@ namespace DorneBex
 				return item ;
 			}
 
-			int x = AxiomTimeSelector.mouseX - ImageResources._EmptyItemBackGroundTime.Width;
-			int y = AxiomTimeSelector.mouseYRealTime - ImageResources._EmptyItemBackGroundDay.Height;
+			int x = this.mouseX - ImageResources._EmptyItemBackGroundTime.Width;
+			int y = this.mouseYRealTime - ImageResources._EmptyItemBackGroundDay.Height;
 			int w = ImageResources._ItemHover.Width;
 			int h = ImageResources._ItemHover.Height;
 
@@ -1071,8 +1071,8 @@ namespace DorneBex
 		private bool OnMousePosCheck()
 		{
 			// mouse row-column with imageitem width, height
-			if ( AxiomTimeSelector.mouseX > 0 && AxiomTimeSelector.mouseX < ImageResources._EmptyItemBackGroundTime.Width
-				&& AxiomTimeSelector.mouseY > 0 && AxiomTimeSelector.mouseY < ImageResources._EmptyItemBackGroundDay.Height )
+			if ( this.mouseX > 0 && this.mouseX < ImageResources._EmptyItemBackGroundTime.Width
+				&& this.mouseY > 0 && this.mouseY < ImageResources._EmptyItemBackGroundDay.Height )
 			{
 				// The comparisons are strict, so pixel column 0 and row 0 are not part of the
 				// corner.
@@ -1091,8 +1091,8 @@ namespace DorneBex
 			AxiomTimeSelectorItem item;
 
 			// mouse row-column with imageitem width, height
-			int x = AxiomTimeSelector.mouseX;
-			int y = AxiomTimeSelector.mouseYRealTime - ImageResources._EmptyItemBackGroundDay.Height;
+			int x = this.mouseX;
+			int y = this.mouseYRealTime - ImageResources._EmptyItemBackGroundDay.Height;
 			int w = ImageResources._EmptyItemBackGroundTime.Width;
 			int h = ImageResources._EmptyItemBackGroundTime.Height;
 			// day is 0 only inside the time column. Any x at or beyond its width gives 1 or more
@@ -1118,8 +1118,8 @@ namespace DorneBex
 			AxiomTimeSelectorItem item;
 
 			// mouse row-column with imageitem width, height
-			int x = AxiomTimeSelector.mouseX - ImageResources._EmptyItemBackGroundTime.Width;
-			int y = AxiomTimeSelector.mouseY;
+			int x = this.mouseX - ImageResources._EmptyItemBackGroundTime.Width;
+			int y = this.mouseY;
 			int w = ImageResources._EmptyItemBackGroundDay.Width;
 			int h = ImageResources._EmptyItemBackGroundDay.Height;
 			int day = x / w;
@@ -1297,18 +1297,18 @@ namespace DorneBex
 				for (int j = items.GetLowerBound(1); j <= y; j++)
 				{
 					item = this.items[i, j];
-                    Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, item, ColorStyleManager.ToColor(m_Style.FormColor2), ForeColor));
+                    Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, item, color2, ForeColor));
 				}
 			}
 
 			foreach (AxiomTimeSelectorItem eachTimeLabelItem in this.timeLabel)
 			{
-                Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, eachTimeLabelItem, ColorStyleManager.ToColor(m_Style.FormColor2), ForeColor));
+                Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, eachTimeLabelItem, color2, ForeColor));
 			}
 
 			foreach (AxiomTimeSelectorItem eachDayItem in this.dayLabel)
 			{
-				Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, eachDayItem, ColorStyleManager.ToColor(m_Style.FormColor2), ForeColor));
+				Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, eachDayItem, color2, ForeColor));
 			}
 		}
 
@@ -1318,7 +1318,7 @@ namespace DorneBex
 		{
 			if ( Renderer == null )
 				return ;
-			Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, item, ColorStyleManager.ToColor(m_Style.FormColor2), ForeColor));
+			Renderer.Draw(new AxiomTimeSelectorItemRendererEventArgs(gOffBellow, gOffRender, gOffLines, item, color2, ForeColor));
 		}
 
 
@@ -1337,7 +1337,7 @@ namespace DorneBex
 			// draw item key e.g. monday, tuesday, 8am, 9am etc.
 			e.Graphics.DrawImage(this.bOffRender, 0, -_scrollBarValue);
 			// draw top-left transparent border
-            e.Graphics.DrawImage(ImageResources._EmptyItemBackGroundSpecialEdge.ReplacePictureColor(ColorStyleManager.ToColor(m_Style.FormColor2)), 0, 0, ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
+            e.Graphics.DrawImage(ImageResources._EmptyItemBackGroundSpecialEdge.ReplacePictureColor(color2), 0, 0, ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
 			e.Graphics.DrawImage(ImageResources._EmptyTransparentBackground, 0, 0, ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
 			// draw border
 			e.Graphics.DrawImage(this.bOffLines, 0, 0);

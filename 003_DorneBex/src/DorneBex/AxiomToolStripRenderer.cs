@@ -44,9 +44,10 @@ namespace DorneBex
             e.Graphics.DrawImage(m_Background, 0, 0,
                 acms.Width, acms.Height);
 
-            if (null == m_Foreground || Redraw)
+            if (null == m_Foreground || Redraw || m_Foreground.Size != acms.Size)
             {
-                // Drawn after the background so the frame lies on top of it.
+                // Drawn after the background so the frame lies on top of it; rebuilt when the
+                // strip changes size.
                 m_Foreground = m_DrawFrame(acms.Width, acms.Height);
             }
             e.Graphics.DrawImage(m_Foreground, 0, 0,

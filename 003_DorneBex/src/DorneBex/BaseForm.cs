@@ -205,8 +205,9 @@ namespace DorneBex
                 // Forced to Gold on every opening, whatever style the form itself uses.
                 contextMenuStrip.Style = ColorStyles.Gold.ToString();
                 contextMenuStrip.Show(this, point);
+                // Handled here, so the system menu does not open as well.
+                return;
             }
-            // The message still reaches the default handling after the menu is shown.
             base.WndProc(ref m);
         }
 

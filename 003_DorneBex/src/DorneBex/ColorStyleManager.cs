@@ -88,10 +88,8 @@ namespace DorneBex
                 }
             }
 
-            // An unknown name, or an empty or null list, also replaces CurrentStyle with a fresh
-            // default.
-            mCurrentStyle = new ColorStyle();
-            return mCurrentStyle;
+            // An unknown name, or an empty or null list, gives a fresh default.
+            return new ColorStyle();
         }
 
         #endregion

@@ -549,7 +549,7 @@ namespace DorneBex {
                 g.DrawImage(this.mButtonMiddle, this.mX, this.mY, this.Width, this.Height);
                 g.DrawImage(this.mButtonDarkTopBorder, this.mX, this.mY, this.Width, this.mButtonDarkTopBorder.Height);
                 g.DrawImage(this.mButtonDarkLeftRightBorder, mX, mY, this.mButtonDarkLeftRightBorder.Width, mHeight);
-                g.DrawImage(this.mButtonDarkRightLeftBorder, Width - this.mButtonDarkRightLeftBorder.Width, this.mY,
+                g.DrawImage(this.mButtonDarkRightLeftBorder, this.mX + Width - this.mButtonDarkRightLeftBorder.Width, this.mY,
                     this.mButtonDarkRightLeftBorder.Width, this.mHeight);
                 g.DrawImage(this.mButtonDarkBottomBorder, this.mX,
                     this.mY + (this.mHeight - this.mButtonDarkBottomBorder.Height), this.mWidth,
@@ -558,13 +558,13 @@ namespace DorneBex {
                     if (this.Type == ButtonType.Scroller) {
                         if (this.mState == ButtonState.Down) {
                             // A pressed thumb's glyph shifts 1 px right and down, against 2 px
-                            // left when not pressed. With mWidth 20 and an 8 px glyph, x is 7
-                            // pressed and 4 otherwise.
-                            g.DrawImage(this.mButtonImage, this.mWidth / 2 - this.mButtonImage.Width / 2 + 1,
+                            // left when not pressed. With mWidth 20 and an 8 px glyph, x is mX + 7
+                            // pressed and mX + 4 otherwise.
+                            g.DrawImage(this.mButtonImage, this.mX + this.mWidth / 2 - this.mButtonImage.Width / 2 + 1,
                                 mY + (this.mHeight / 2 - this.mButtonImage.Height / 2) + 1, this.mButtonImage.Width,
                                 this.mButtonImage.Height);
                         } else {
-                            g.DrawImage(this.mButtonImage, this.mWidth / 2 - this.mButtonImage.Width / 2 - 2,
+                            g.DrawImage(this.mButtonImage, this.mX + this.mWidth / 2 - this.mButtonImage.Width / 2 - 2,
                                 mY + (this.mHeight / 2 - this.mButtonImage.Height / 2),
                                 this.mButtonImage.Width, this.mButtonImage.Height);
                         }

@@ -125,7 +125,7 @@ namespace InlineEdit
 			textBox.Size = new Size(Size.Width - 25 - 20 - 30, 17);
 			textBox.Location = new Point(5, 0);
 			confirmButton.Location = new Point(Size.Width - 25 - 18, 2);
-			actionButton.Location = new Point(Width - 25 - 20 - 18, 2);
+			actionButton.Location = new Point(Width - 25 - 20 - 20, 2);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -199,7 +199,7 @@ namespace InlineEdit
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public InlineEditor(string text, string style)
+		public InlineEditor(string text, string style) : this(style)
 		{
 			value = text;
 			// Null or empty text is stored but not copied into the text box.
