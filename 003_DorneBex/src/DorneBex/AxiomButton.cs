@@ -654,10 +654,10 @@ namespace DorneBex
                 if (af1 != null)
                 {
                     container = new Bitmap(this.Width, this.Height);
-                    Graphics grpCtrl = Graphics.FromImage(container);
                     // AxiomForm supplies its own image for transparent controls instead of
                     // BackgroundImage.
-                    grpCtrl.DrawImage(af1.ImageForTransparentControls, -MilocPoint.X, -MilocPoint.Y);
+                    using (Graphics grpCtrl = Graphics.FromImage(container))
+                        grpCtrl.DrawImage(af1.ImageForTransparentControls, -MilocPoint.X, -MilocPoint.Y);
                 }
             }
             else if (ctrlOwner is Form)
@@ -669,8 +669,8 @@ namespace DorneBex
                 {
 
                     container = new Bitmap(this.Width, this.Height);
-                    Graphics grpCtrl = Graphics.FromImage(container);
-                    grpCtrl.DrawImage(f.BackgroundImage, -MilocPoint.X, -MilocPoint.Y);
+                    using (Graphics grpCtrl = Graphics.FromImage(container))
+                        grpCtrl.DrawImage(f.BackgroundImage, -MilocPoint.X, -MilocPoint.Y);
                     
 
                 }
@@ -738,34 +738,43 @@ namespace DorneBex
                         Color stronger = Utilities.GetDarkerColor(this.color2);
 
                         bmpUpperRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge);
                         // The top strip fades from a 200-alpha highlight to fully transparent
                         // across its 5 rows.
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, lighter), Color.FromArgb(0, top.R, top.G, top.B)), 0, 0, this.Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, lighter), Color.FromArgb(0, top.R, top.G, top.B)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, 5);
 
                         bmpLowerRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, darker), Color.FromArgb(255, stronger)), 0, 0, this.Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, darker), Color.FromArgb(255, stronger)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, 5);
 
                         bmpLeftRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, lighter), Color.FromArgb(0, lighter)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, lighter), Color.FromArgb(0, lighter)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         bmpRightRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, stronger), Color.FromArgb(255, stronger)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, stronger), Color.FromArgb(255, stronger)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         bmp = new Bitmap(this.Width, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmp);
                         // y is a quarter of the height, truncated. Example: Height 30 gives 7.5,
                         // so y is 7. The gradient runs from row 7 to row 23, a solid top band
                         // covers rows 0 to 7, and a solid bottom band covers rows 23 to 29.
                         // LinearGradientBrush tiles beyond its end points by default, so the two
                         // bands hide the repeats.
-                        int y = (int)Convert.ToSingle(this.Height * 0.25F);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), top, darker), 0, 0, this.Width, this.Height);
-                        graph_for_fulldarkline.FillRectangle(new Pen(top).Brush, 0, 0, this.Width, y + 1);
-                        graph_for_fulldarkline.FillRectangle(new Pen(darker).Brush, 0, this.Height - y, this.Width, y);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmp))
+                        {
+                            int y = (int)Convert.ToSingle(this.Height * 0.25F);
+                            using (Brush brush = new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), top, darker))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, this.Height);
+                            using (Brush brush = new SolidBrush(top))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, y + 1);
+                            using (Brush brush = new SolidBrush(darker))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, this.Height - y, this.Width, y);
+                        }
 
                     }
                     else if (this.flagDown)
@@ -779,32 +788,41 @@ namespace DorneBex
                         Color lighter = Utilities.GetLighterColor(this.color2);
                         //down
                         bmpLowerRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, this.color2), Color.FromArgb(250, lighter)), 0, 0, this.Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, this.color2), Color.FromArgb(250, lighter)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, 5);
 
                         //up
                         bmpUpperRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(255, darker), Color.FromArgb(0, stronger), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(255, darker), Color.FromArgb(0, stronger), LinearGradientMode.Vertical))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, Width, 5);
 
                         //right
                         bmpRightRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lighter), Color.FromArgb(250, lighter)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lighter), Color.FromArgb(250, lighter)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         //left
                         bmpLeftRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, darker), Color.FromArgb(0, darker)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, darker), Color.FromArgb(0, darker)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         //background
                         bmp = new Bitmap(this.Width, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmp);
-                        int y = (int)Convert.ToSingle(Height * 0.25F);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmp))
+                        {
+                            int y = (int)Convert.ToSingle(Height * 0.25F);
                         
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), stronger, this.color2), 0, 0, Width, Height);
-                        graph_for_fulldarkline.FillRectangle(new Pen(stronger).Brush, 0, 0, this.Width, y + 1);
-                        graph_for_fulldarkline.FillRectangle(new Pen(this.color2).Brush, 0, this.Height - y, this.Width, y);
+                            using (Brush brush = new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), stronger, this.color2))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, Width, Height);
+                            using (Brush brush = new SolidBrush(stronger))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, y + 1);
+                            using (Brush brush = new SolidBrush(this.color2))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, this.Height - y, this.Width, y);
+                        }
 
                     }
                     else
@@ -816,27 +834,36 @@ namespace DorneBex
                         Color darker = Utilities.GetDarkerColor(this.color2);
 
                         bmpUpperRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, stronger), Color.FromArgb(0, lighter)), 0, 0, this.Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, stronger), Color.FromArgb(0, lighter)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, 5);
 
                         bmpLowerRoundEdge = new Bitmap(this.Width, 5);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, this.color2), Color.FromArgb(255, darker), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, this.color2), Color.FromArgb(255, darker), LinearGradientMode.Vertical))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, Width, 5);
 
                         bmpLeftRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, stronger), Color.FromArgb(0, stronger)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, stronger), Color.FromArgb(0, stronger)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         bmpRightRoundEdge = new Bitmap(5, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darker), Color.FromArgb(255, darker)), 0, 0, 5, this.Height);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge))
+                        using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darker), Color.FromArgb(255, darker)))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                         bmp = new Bitmap(this.Width, this.Height);
-                        graph_for_fulldarkline = Graphics.FromImage(bmp);
-                        int y = (int)Convert.ToSingle(this.Height * 0.25F);
-                        graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), lighter, this.color2), 0, 0, this.Width, this.Height);
-                        graph_for_fulldarkline.FillRectangle(new Pen(lighter).Brush, 0, 0, this.Width, y + 1);
-                        graph_for_fulldarkline.FillRectangle(new Pen(this.color2).Brush, 0, this.Height - y, this.Width, y);
+                        using (graph_for_fulldarkline = Graphics.FromImage(bmp))
+                        {
+                            int y = (int)Convert.ToSingle(this.Height * 0.25F);
+                            using (Brush brush = new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), lighter, this.color2))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, this.Height);
+                            using (Brush brush = new SolidBrush(lighter))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, y + 1);
+                            using (Brush brush = new SolidBrush(this.color2))
+                                graph_for_fulldarkline.FillRectangle(brush, 0, this.Height - y, this.Width, y);
+                        }
 
                     }
                 }
@@ -851,27 +878,36 @@ namespace DorneBex
                     Color darker = Utilities.GetDarkerColor(stronger);
 
                     bmpUpperRoundEdge = new Bitmap(this.Width, 5);
-                    graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge);
-                    graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, lighter), Color.FromArgb(0, Color.LightGray)), 0, 0, this.Width, 5);
+                    using (graph_for_fulldarkline = Graphics.FromImage(bmpUpperRoundEdge))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, lighter), Color.FromArgb(0, Color.LightGray)))
+                        graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, 5);
 
                     bmpLowerRoundEdge = new Bitmap(this.Width, 5);
-                    graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge);
-                    graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, Color.Gray), Color.FromArgb(255, darker), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                    using (graph_for_fulldarkline = Graphics.FromImage(bmpLowerRoundEdge))
+                    using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, Color.Gray), Color.FromArgb(255, darker), LinearGradientMode.Vertical))
+                        graph_for_fulldarkline.FillRectangle(brush, 0, 0, Width, 5);
 
                     bmpLeftRoundEdge = new Bitmap(5, this.Height);
-                    graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge);
-                    graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, lighter), Color.FromArgb(0, lighter)), 0, 0, 5, this.Height);
+                    using (graph_for_fulldarkline = Graphics.FromImage(bmpLeftRoundEdge))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, lighter), Color.FromArgb(0, lighter)))
+                        graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                     bmpRightRoundEdge = new Bitmap(5, this.Height);
-                    graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge);
-                    graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darker), Color.FromArgb(255, darker)), 0, 0, 5, this.Height);
+                    using (graph_for_fulldarkline = Graphics.FromImage(bmpRightRoundEdge))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darker), Color.FromArgb(255, darker)))
+                        graph_for_fulldarkline.FillRectangle(brush, 0, 0, 5, this.Height);
 
                     bmp = new Bitmap(this.Width, this.Height);
-                    graph_for_fulldarkline = Graphics.FromImage(bmp);
-                    int y = (int)Convert.ToSingle(this.Height * 0.25F);
-                    graph_for_fulldarkline.FillRectangle(new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), Color.LightGray, Color.Gray), 0, 0, this.Width, this.Height);
-                    graph_for_fulldarkline.FillRectangle(new Pen(Color.LightGray).Brush, 0, 0, this.Width, y + 1);
-                    graph_for_fulldarkline.FillRectangle(new Pen(Color.Gray).Brush, 0, this.Height - y, this.Width, y);
+                    using (graph_for_fulldarkline = Graphics.FromImage(bmp))
+                    {
+                        int y = (int)Convert.ToSingle(this.Height * 0.25F);
+                        using (Brush brush = new LinearGradientBrush(new Point(0, y), new Point(0, this.Height - y), Color.LightGray, Color.Gray))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, this.Height);
+                        using (Brush brush = new SolidBrush(Color.LightGray))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, 0, this.Width, y + 1);
+                        using (Brush brush = new SolidBrush(Color.Gray))
+                            graph_for_fulldarkline.FillRectangle(brush, 0, this.Height - y, this.Width, y);
+                    }
                 }
 
                 Graphics grp = pevent.Graphics;
@@ -883,17 +919,23 @@ namespace DorneBex
                 grp.DrawImage(bmpLeftRoundEdge, 0, 0, bmpLeftRoundEdge.Width, this.Height);
                 grp.DrawImage(bmpRightRoundEdge, this.Width - bmpRightRoundEdge.Width, 0, bmpRightRoundEdge.Width, this.Height);
                 grp.DrawImage(bmpLowerRoundEdge, 0, this.Height - bmpLowerRoundEdge.Height, this.Width, bmpLowerRoundEdge.Height);
+                bmp.Dispose();
+                bmpUpperRoundEdge.Dispose();
+                bmpLeftRoundEdge.Dispose();
+                bmpRightRoundEdge.Dispose();
+                bmpLowerRoundEdge.Dispose();
 
                 if (this.Focused)
                 {
                     // Clone hands ReplacePictureColor a copy, so recolouring to Color3 does not
                     // act on the bitmap ButtonFramed returns.
-                    grp.DrawImage(
-                        Utilities.ReplacePictureColor(ImageResources.ButtonFramed().Clone() as Bitmap, this.Color3),
-                        0,
-                        0,
-                        Width,
-                        Height);
+                    using (Bitmap framed = Utilities.ReplacePictureColor(ImageResources.ButtonFramed().Clone() as Bitmap, this.Color3))
+                        grp.DrawImage(
+                            framed,
+                            0,
+                            0,
+                            Width,
+                            Height);
                 }
 
                 // Width / 2 is integer division before the float subtraction. Example: Width 75
@@ -909,16 +951,19 @@ namespace DorneBex
                     f_sizeW = f_sizeW + 1;
                     f_sizeH = f_sizeH + 1;
                     // Width-1 and Height-1 keep the right and bottom lines inside the control.
-                    grp.DrawRectangle(new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f), new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+                    using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
+                        grp.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
                 }
                 if (this.flagOut == true)
                 {
-                    grp.DrawRectangle(new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f), new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+                    using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
+                        grp.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
                 }
 
                 if (this.Enabled)
                 {
-                    grp.DrawString(Text, Font, new Pen(ForeColor).Brush, f_sizeW, f_sizeH);
+                    using (Brush brush = new SolidBrush(ForeColor))
+                        grp.DrawString(Text, Font, brush, f_sizeW, f_sizeH);
                 }
                 else
                 {

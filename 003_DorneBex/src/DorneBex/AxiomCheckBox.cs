@@ -315,7 +315,8 @@ namespace DorneBex
             }
 
             // The black square sits under the box images so their transparent pixels show black.
-            e.Graphics.FillRectangle(new SolidBrush(Color.Black), 0, 0, 11, 11);
+            using (Brush brush = new SolidBrush(Color.Black))
+                e.Graphics.FillRectangle(brush, 0, 0, 11, 11);
 
             // Centres the caption vertically using integer Height / 2; with Height 11 and a text
             // height of 13 this gives 5 - 6.5 = -1.5.
@@ -337,7 +338,8 @@ namespace DorneBex
                     e.Graphics.DrawImage(YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigGreenOver(), 0, 0, 11, 11);
                 }
 
-                e.Graphics.DrawString(Text, Font, new SolidBrush(ForeColor), 12, y + 0.5f);
+                using (Brush brush = new SolidBrush(ForeColor))
+                    e.Graphics.DrawString(Text, Font, brush, 12, y + 0.5f);
             }
             else
             {
@@ -350,8 +352,10 @@ namespace DorneBex
 
                 // The light grey copy, one pixel right and half a pixel lower, under the grey text
                 // gives the disabled caption an engraved look.
-                e.Graphics.DrawString(Text, Font, new SolidBrush(Color.LightGray), 13, y + 1);
-                e.Graphics.DrawString(Text, Font, new SolidBrush(Color.Gray), 12, y + 0.5f);
+                using (Brush brush = new SolidBrush(Color.LightGray))
+                    e.Graphics.DrawString(Text, Font, brush, 13, y + 1);
+                using (Brush brush = new SolidBrush(Color.Gray))
+                    e.Graphics.DrawString(Text, Font, brush, 12, y + 0.5f);
             }
         }
         #endregion

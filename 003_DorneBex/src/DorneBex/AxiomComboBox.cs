@@ -181,10 +181,13 @@ namespace DorneBex
                 // NoAccelerator, or both together.
                 if (e.State != DrawItemState.NoFocusRect && e.State != DrawItemState.NoAccelerator && e.State != (DrawItemState.NoAccelerator | DrawItemState.NoFocusRect))
                 {
-                    e.Graphics.FillRectangle(new LinearGradientBrush(e.Bounds, this.Color1, this.Color3, 90f), e.Bounds);
-                    e.Graphics.DrawRectangle(new Pen(this.Color1, 1f), new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width - 1, e.Bounds.Height - 1));
+                    using (Brush brush = new LinearGradientBrush(e.Bounds, this.Color1, this.Color3, 90f))
+                        e.Graphics.FillRectangle(brush, e.Bounds);
+                    using (Pen pen = new Pen(this.Color1, 1f))
+                        e.Graphics.DrawRectangle(pen, new Rectangle(e.Bounds.X, e.Bounds.Y, e.Bounds.Width - 1, e.Bounds.Height - 1));
                 }
-                e.Graphics.DrawString(combo.Items[e.Index].ToString(), this.Font, new SolidBrush(this.ForeColor), new PointF(e.Bounds.X, e.Bounds.Y));
+                using (Brush brush = new SolidBrush(this.ForeColor))
+                    e.Graphics.DrawString(combo.Items[e.Index].ToString(), this.Font, brush, new PointF(e.Bounds.X, e.Bounds.Y));
             }
         }
 
@@ -264,9 +267,12 @@ namespace DorneBex
                     // Width only grows. It is the widest entry at 11 px plus 10, or the current
                     // DropDownWidth if that is larger. For example, an entry measuring 150 with
                     // DropDownWidth 121 gives 160.
-                    int itemWidth = (int)e.Graphics.MeasureString(item.ToString(), new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel)).Width + 10;
+                    int itemWidth;
+                    using (Font font = new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel))
+                        itemWidth = (int)e.Graphics.MeasureString(item.ToString(), font).Width + 10;
                     width = width < itemWidth ? itemWidth : width;
-                    height += (int)e.Graphics.MeasureString(item.ToString(), new Font("Verdana", 13f, FontStyle.Regular, GraphicsUnit.Pixel)).Height;
+                    using (Font font = new Font("Verdana", 13f, FontStyle.Regular, GraphicsUnit.Pixel))
+                        height += (int)e.Graphics.MeasureString(item.ToString(), font).Height;
                 }
                 this.DropDownWidth = width;
                 // The height is the sum of the entry heights at 13 px. An empty list falls back to

@@ -52,33 +52,42 @@ namespace DorneBex
             Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.backGradient);
             // Alpha 0 at the far end makes each strip fade out into the base it is drawn over.
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1)), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.backGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1)))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // bottom gradient
             this.botGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.botGradient);
-            g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol), LinearGradientMode.Vertical), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.botGradient))
+            using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol), LinearGradientMode.Vertical))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // left gradient
             this.leftGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.leftGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.leftGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // right gradient
             this.rightGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.rightGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.rightGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // base
             this.normalGradient = new Bitmap(this.width, this.height);
-            g = Graphics.FromImage(this.normalGradient);
             // A zero width or height makes the Bitmap constructor throw, so Draw needs a non-empty
             // area. Below a height of 4 this truncates to 0, leaving the base as a plain gradient.
-            int fillHeight = (int)(this.height * .25f);
-            // A LinearGradientBrush repeats past its two end points. The two flat fills after it
-            // cover the rows outside those points.
-            g.FillRectangle(new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2), 0, 0, this.width, this.height);
-            // The extra row hides the seam where the gradient starts.
-            g.FillRectangle(new Pen(c1).Brush, 0, 0, this.width, fillHeight + 1);
-            g.FillRectangle(new Pen(c2).Brush, 0, this.height - fillHeight, this.width, fillHeight);
+            using (g = Graphics.FromImage(this.normalGradient))
+            {
+                int fillHeight = (int)(this.height * .25f);
+                // A LinearGradientBrush repeats past its two end points. The two flat fills after it
+                // cover the rows outside those points.
+                using (Brush brush = new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2))
+                    g.FillRectangle(brush, 0, 0, this.width, this.height);
+                // The extra row hides the seam where the gradient starts.
+                using (Brush brush = new SolidBrush(c1))
+                    g.FillRectangle(brush, 0, 0, this.width, fillHeight + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    g.FillRectangle(brush, 0, this.height - fillHeight, this.width, fillHeight);
+            }
         }
         /// <summary>
         /// Pressed look: the dark colour sits on the top and left edges and the light colour on the
@@ -94,27 +103,36 @@ namespace DorneBex
             Color lightCol = Utilities.GetLighterColor(c2);
             // bottom gradient
             this.botGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.botGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(250, lightCol)), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.botGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(250, lightCol)))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.backGradient);
-            g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(255, darkCol), Color.FromArgb(0, c1), LinearGradientMode.Vertical), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.backGradient))
+            using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(255, darkCol), Color.FromArgb(0, c1), LinearGradientMode.Vertical))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // right gradient
             this.rightGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.rightGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lightCol), Color.FromArgb(250, lightCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.rightGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lightCol), Color.FromArgb(250, lightCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // left gradient
             this.leftGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.leftGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, darkCol), Color.FromArgb(0, darkCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.leftGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, darkCol), Color.FromArgb(0, darkCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // base
             this.normalGradient = new Bitmap(this.width, this.height);
-            g = Graphics.FromImage(this.normalGradient);
-            int fillHeight = (int)(this.height * .25f);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2), 0, 0, this.width, this.height);
-            g.FillRectangle(new Pen(c1).Brush, 0, 0, this.width, fillHeight + 1);
-            g.FillRectangle(new Pen(c2).Brush, 0, this.height - fillHeight, this.width, fillHeight);
+            using (g = Graphics.FromImage(this.normalGradient))
+            {
+                int fillHeight = (int)(this.height * .25f);
+                using (Brush brush = new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2))
+                    g.FillRectangle(brush, 0, 0, this.width, this.height);
+                using (Brush brush = new SolidBrush(c1))
+                    g.FillRectangle(brush, 0, 0, this.width, fillHeight + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    g.FillRectangle(brush, 0, this.height - fillHeight, this.width, fillHeight);
+            }
         }
         /// <summary>
         /// Same layout as OverState, but colour1 is strengthened first, so the top strip and base
@@ -130,27 +148,36 @@ namespace DorneBex
             Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.backGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1.R, c1.G, c1.B)), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.backGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1.R, c1.G, c1.B)))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // bottom gradient
             this.botGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.botGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol)), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.botGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol)))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // left gradient
             this.leftGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.leftGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.leftGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // right gradient
             this.rightGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.rightGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.rightGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // base
             this.normalGradient = new Bitmap(this.width, this.height);
-            g = Graphics.FromImage(this.normalGradient);
-            int fillHeight = (int)(this.height * .25f);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2), 0, 0, this.width, this.height);
-            g.FillRectangle(new Pen(c1).Brush, 0, 0, this.width, fillHeight + 1);
-            g.FillRectangle(new Pen(c2).Brush, 0, this.height - fillHeight, this.width, fillHeight);
+            using (g = Graphics.FromImage(this.normalGradient))
+            {
+                int fillHeight = (int)(this.height * .25f);
+                using (Brush brush = new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2))
+                    g.FillRectangle(brush, 0, 0, this.width, this.height);
+                using (Brush brush = new SolidBrush(c1))
+                    g.FillRectangle(brush, 0, 0, this.width, fillHeight + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    g.FillRectangle(brush, 0, this.height - fillHeight, this.width, fillHeight);
+            }
         }
         /// <summary>
         /// Uses fixed greys and ignores the colours passed to Draw.
@@ -165,29 +192,47 @@ namespace DorneBex
             Color darkCol = Utilities.GetDarkerColor(c2);
             // top gradient
             this.backGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.backGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1)), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.backGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, strCol), Color.FromArgb(0, c1)))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // bottom gradient
             this.botGradient = new Bitmap(this.width, 5);
-            g = Graphics.FromImage(this.botGradient);
-            g.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol), LinearGradientMode.Vertical), 0, 0, this.width, 5);
+            using (g = Graphics.FromImage(this.botGradient))
+            using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, this.width, 5), Color.FromArgb(0, c2), Color.FromArgb(255, darkCol), LinearGradientMode.Vertical))
+                g.FillRectangle(brush, 0, 0, this.width, 5);
             // left gradient
             this.leftGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.leftGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.leftGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, strCol), Color.FromArgb(0, strCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // right gradient
             this.rightGradient = new Bitmap(5, this.height);
-            g = Graphics.FromImage(this.rightGradient);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)), 0, 0, 5, this.height);
+            using (g = Graphics.FromImage(this.rightGradient))
+            using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, darkCol), Color.FromArgb(255, darkCol)))
+                g.FillRectangle(brush, 0, 0, 5, this.height);
             // base
             this.normalGradient = new Bitmap(this.width, this.height);
-            g = Graphics.FromImage(this.normalGradient);
-            int fillHeight = (int)(this.height * .25f);
-            g.FillRectangle(new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2), 0, 0, this.width, this.height);
-            g.FillRectangle(new Pen(c1).Brush, 0, 0, this.width, fillHeight + 1);
-            g.FillRectangle(new Pen(c2).Brush, 0, this.height - fillHeight, this.width, fillHeight);
+            using (g = Graphics.FromImage(this.normalGradient))
+            {
+                int fillHeight = (int)(this.height * .25f);
+                using (Brush brush = new LinearGradientBrush(new Point(0, fillHeight), new Point(0, this.height - fillHeight), c1, c2))
+                    g.FillRectangle(brush, 0, 0, this.width, this.height);
+                using (Brush brush = new SolidBrush(c1))
+                    g.FillRectangle(brush, 0, 0, this.width, fillHeight + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    g.FillRectangle(brush, 0, this.height - fillHeight, this.width, fillHeight);
+            }
         }
 
+
+        private void DisposeImages()
+        {
+            this.backGradient.Dispose();
+            this.botGradient.Dispose();
+            this.leftGradient.Dispose();
+            this.rightGradient.Dispose();
+            this.normalGradient.Dispose();
+        }
 
         /// <summary>
         /// The fields must be set from e before any state method runs, because those methods read
@@ -226,29 +271,36 @@ namespace DorneBex
             e.Graphics.DrawImage(this.botGradient, this.width - 20, this.height - this.botGradient.Height, 20, this.botGradient.Height);
             // Arrow is a 10x5 triangle pointing down from the vertical middle. For example, width
             // 120 and height 22 give points (104,11), (114,11) and (109,16).
-            e.Graphics.FillPolygon(new Pen(this.foreColor, 1f).Brush, new Point[] { new Point(this.width - 16, this.height / 2), new Point(this.width - 6, this.height / 2), new Point(this.width - 11, (this.height / 2) + 5) });
+            using (Brush brush = new SolidBrush(this.foreColor))
+                e.Graphics.FillPolygon(brush, new Point[] { new Point(this.width - 16, this.height / 2), new Point(this.width - 6, this.height / 2), new Point(this.width - 11, (this.height / 2) + 5) });
 
             // The text area always uses the OverState bitmaps, whatever the state. When disabled,
             // neither the text area nor the text is painted.
             if (e.State != AxiomComboBoxRendererEventArgs.ComboState.Disabled)
             {
+                this.DisposeImages();
                 this.OverState();
                 e.Graphics.DrawImage(this.normalGradient, 0, 0, this.width - 20, this.height);
                 e.Graphics.DrawImage(this.backGradient, 0, 0, this.width - 20, this.backGradient.Height);
                 e.Graphics.DrawImage(this.leftGradient, 0, 0, this.leftGradient.Width, this.height);
                 e.Graphics.DrawImage(this.rightGradient, this.width - 20 - this.rightGradient.Width, 0, this.rightGradient.Width, this.height);
                 e.Graphics.DrawImage(this.botGradient, 0, this.height - this.botGradient.Height, this.width - 20, this.botGradient.Height);
-                fontHeight = e.Graphics.MeasureString(e.Text, new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel)).Height;
+                using (Font font = new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel))
+                    fontHeight = e.Graphics.MeasureString(e.Text, font).Height;
                 // The text is centred vertically and clipped 25 pixels short of the right edge, so
                 // it stays clear of the button.
-                e.Graphics.DrawString(e.Text, new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel), new SolidBrush(this.foreColor), new RectangleF(3f, this.height / 2 - fontHeight / 2, this.width - 25, fontHeight));
+                using (Brush brush = new SolidBrush(this.foreColor))
+                using (Font font = new Font("Verdana", 11f, FontStyle.Regular, GraphicsUnit.Pixel))
+                    e.Graphics.DrawString(e.Text, font, brush, new RectangleF(3f, this.height / 2 - fontHeight / 2, this.width - 25, fontHeight));
             }
             if (e.State == AxiomComboBoxRendererEventArgs.ComboState.Down)
             {
                 // One pixel is taken off the width and height because a 1-pixel pen outline
                 // reaches one pixel past the rectangle on the right and bottom.
-                e.Graphics.DrawRectangle(new Pen(this.color1, 1), new Rectangle(0, 0, this.width - 1, this.height - 1));
+                using (Pen pen = new Pen(this.color1, 1))
+                    e.Graphics.DrawRectangle(pen, new Rectangle(0, 0, this.width - 1, this.height - 1));
             }
+            this.DisposeImages();
         }
     }
 }

@@ -98,6 +98,8 @@ namespace DorneBex
 			// Stretched with a 5-pixel margin on each side. For example, a 394-pixel-wide form
 			// gives a 384-pixel title bar at x = 5.
 			graphics.DrawImage(image, new Rectangle(5, 8, base.Width - 10, image.Height));
+			graphics.Dispose();
+			image.Dispose();
 		}
 
 		/// <summary>
@@ -353,7 +355,9 @@ namespace DorneBex
 			}
 			// An ownerless dialog appears in the taskbar. One with an owner does not.
 			axiomMessageBox.ShowInTaskbar = owner == null;
-			return axiomMessageBox.ShowDialog(owner);
+			DialogResult result = axiomMessageBox.ShowDialog(owner);
+			axiomMessageBox.Dispose();
+			return result;
 		}
 
 		/// <summary>
@@ -530,7 +534,8 @@ namespace DorneBex
 				text = text.Substring(0, 50);
 				text += Resources2.ResourceStrings.dp(6340);
 			}
-			e.Graphics.DrawString(text, base.Font, new SolidBrush(ForeColor), 10f, 10f);
+			using (Brush brush = new SolidBrush(ForeColor))
+			    e.Graphics.DrawString(text, base.Font, brush, 10f, 10f);
 			// The label takes its colour and text from the fields here, replacing the designer
 			// text on the first paint.
 			messageLabel.ForeColor = ForeColor;

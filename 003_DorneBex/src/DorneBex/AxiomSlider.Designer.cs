@@ -176,6 +176,7 @@ namespace DorneBex
                 System.Drawing.Graphics graphics = Graphics.FromImage(_buttonPicture);
                 graphics.DrawImage(Utilities.ReplacePictureColor((ImageResources.GetButtonPicture().Clone() as Bitmap), Color1, Color2), 0, 0, ImageResources.GetButtonPicture().Width, ImageResources.GetButtonPicture().Height);
                 graphics.DrawImage(ImageResources.GetButtonRingPicture(), 0, 0, ImageResources.GetButtonRingPicture().Width, ImageResources.GetButtonRingPicture().Height);
+                graphics.Dispose();
             }
             if (_opacityButtonPicture == null)
                 _opacityButtonPicture = Utilities.SetBitmapOpacity((_buttonPicture.Clone() as Bitmap), 20f);
@@ -203,7 +204,8 @@ namespace DorneBex
             _buttonLocations = new Point[Steps];
             for (int i = 0; i < Steps; i++)
             {
-                g.DrawLine(new Pen(ForeColor), new Point(buttonOffsetX + (int)(i * stretchX), locationY), new Point(buttonOffsetX + (int)(i * stretchX), locationY + 5));
+                using (Pen pen = new Pen(ForeColor))
+                    g.DrawLine(pen, new Point(buttonOffsetX + (int)(i * stretchX), locationY), new Point(buttonOffsetX + (int)(i * stretchX), locationY + 5));
                 _buttonLocations[i] = new Point(buttonOffsetX + (int)(i * stretchX) - ImageResources.GetButtonPicture().Width / 2, _buttonLocation.Y);
             }
         }
@@ -223,23 +225,28 @@ namespace DorneBex
                 string title = string.Format("{0}", Math.Round(i * stepValue + Minimum, 0));
                 float valueOffset = g.MeasureString(title, Font).Width / 2f;
                 if (ShowValueTitles)
-                    g.DrawString(title, Font, new SolidBrush(ForeColor), new Point((int)(i * stretchX + buttonOffsetX - valueOffset), locationY));
+                    using (Brush brush = new SolidBrush(ForeColor))
+                        g.DrawString(title, Font, brush, new Point((int)(i * stretchX + buttonOffsetX - valueOffset), locationY));
             }
         }
         private void DrawCaption(Graphics g)
         {
             if (!string.IsNullOrEmpty(Text))
-                g.DrawString(Text, Font, new SolidBrush(ForeColor), new Point(5, 5));
+                using (Brush brush = new SolidBrush(ForeColor))
+                    g.DrawString(Text, Font, brush, new Point(5, 5));
         }
         private void RenderBackground(float dpiX, float dpiY)
         {
             if (_buffer != null && !_drawControl)
                 return;
+            if (_buffer != null)
+                _buffer.Dispose();
             _buffer = new Bitmap(Width, Height);
             _buffer.SetResolution(dpiX, dpiY);
             Graphics g = Graphics.FromImage(_buffer);
             DrawTrack(g);
             DrawTicks(g);
+            g.Dispose();
             _drawControl = false;
         }
         protected override void OnPaint(PaintEventArgs e)
@@ -293,11 +300,15 @@ namespace DorneBex
                 if (_colorStyle == null)
                 {
                     _color1 = value;
+                    _buttonPicture = null;
+                    _opacityButtonPicture = null;
                     Refresh();
                 }
                 else if (_colorStyle != null && _colorStyle.Name == ColorStyles.None.ToString())
                 {
                     _color1 = value;
+                    _buttonPicture = null;
+                    _opacityButtonPicture = null;
                     Refresh();
                 }
             }
@@ -311,11 +322,15 @@ namespace DorneBex
                 if (_colorStyle == null)
                 {
                     _color2 = value;
+                    _buttonPicture = null;
+                    _opacityButtonPicture = null;
                     Refresh();
                 }
                 else if (_colorStyle != null && _colorStyle.Name == ColorStyles.None.ToString())
                 {
                     _color2 = value;
+                    _buttonPicture = null;
+                    _opacityButtonPicture = null;
                     Refresh();
                 }
             }
@@ -337,6 +352,8 @@ namespace DorneBex
                     _color1 = ColorStyleManager.ToColor(_colorStyle.ButtonColor1);
                     _color2 = ColorStyleManager.ToColor(_colorStyle.ButtonColor2);
                     ForeColor = ColorStyleManager.ToColor(_colorStyle.ButtonTextColor);
+                    _buttonPicture = null;
+                    _opacityButtonPicture = null;
                     Refresh();
                 }
                 else

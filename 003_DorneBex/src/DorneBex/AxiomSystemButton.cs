@@ -329,6 +329,8 @@ namespace DorneBex
         {
             if (!font.Equals(Font))
                 Font = font;
+            else
+                font.Dispose();
         }
 
         /// <summary>
@@ -382,35 +384,44 @@ namespace DorneBex
 
                     bottomDarkColor = Color2;
                     topLightImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(topLightImage);
                     // The top strip fades from alpha 200 at the edge to fully transparent 5 pixels
                     // inward, giving a soft highlight.
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor.R, topLightColor.G, topLightColor.B)), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(topLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor.R, topLightColor.G, topLightColor.B)))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                     bottomDarkImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(bottomDarkImage);
                     // The bottom strip goes the other way: transparent at its top, opaque darker
                     // colour at the control's bottom edge.
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, Utilities.GetDarkerColor(bottomDarkColor))), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(bottomDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, Utilities.GetDarkerColor(bottomDarkColor))))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
                     leftLightImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(leftLightImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(leftLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     rightDarkImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(rightDarkImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, Utilities.GetDarkerColor(bottomDarkColor)), Color.FromArgb(255, Utilities.GetDarkerColor(bottomDarkColor))), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(rightDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, Utilities.GetDarkerColor(bottomDarkColor)), Color.FromArgb(255, Utilities.GetDarkerColor(bottomDarkColor))))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     backgroundImage = new Bitmap(Width, Height);
-                    G2D = Graphics.FromImage(backgroundImage);
                     // The gradient spans only the middle band. The two solid fills below cover the
                     // edges, where LinearGradientBrush would otherwise repeat its pattern. With
                     // Height 15: (int)3.75 = 3, the gradient runs from y=3 to y=12, rows 0–3 are
                     // solid top colour and rows 12–14 are solid bottom colour.
-                    int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor), 0, 0, Width, Height);
+                    using (G2D = Graphics.FromImage(backgroundImage))
+                    {
+                        int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
+                        using (Brush brush = new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, Height);
 
-                    G2D.FillRectangle(new Pen(topLightColor).Brush, 0, 0, Width, (lightingDistance + 1));
-                    G2D.FillRectangle(new Pen(bottomDarkColor).Brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                        using (Brush brush = new SolidBrush(topLightColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, (lightingDistance + 1));
+                        using (Brush brush = new SolidBrush(bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                    }
                 }
                 else if (_Down)								//Button is down
                 {
@@ -423,28 +434,37 @@ namespace DorneBex
                     bottomCenterColor = Utilities.GetDarkerColor(bottomDarkColor);
                     Color lightedColor = Utilities.GetLighterColor(bottomDarkColor);
                     bottomDarkImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(bottomDarkImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(250, lightedColor)), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(bottomDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(250, lightedColor)))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                     topLightImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(topLightImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(255, bottomCenterColor), Color.FromArgb(0, topLightColor), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(topLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(255, bottomCenterColor), Color.FromArgb(0, topLightColor), LinearGradientMode.Vertical))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                     rightDarkImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(rightDarkImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lightedColor), Color.FromArgb(250, lightedColor)), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(rightDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, lightedColor), Color.FromArgb(250, lightedColor)))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     leftLightImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(leftLightImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(leftLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(255, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     backgroundImage = new Bitmap(Width, Height);
-                    G2D = Graphics.FromImage(backgroundImage);
-                    int lightingDistance = (int)(Height * 0.25f);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor), 0, 0, Width, Height);
+                    using (G2D = Graphics.FromImage(backgroundImage))
+                    {
+                        int lightingDistance = (int)(Height * 0.25f);
+                        using (Brush brush = new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, Height);
 
-                    G2D.FillRectangle(new Pen(topLightColor).Brush, 0, 0, Width, (lightingDistance + 1));
-                    G2D.FillRectangle(new Pen(bottomDarkColor).Brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                        using (Brush brush = new SolidBrush(topLightColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, (lightingDistance + 1));
+                        using (Brush brush = new SolidBrush(bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                    }
                 }
                 else				//Button is not down
                 {
@@ -457,28 +477,37 @@ namespace DorneBex
                     bottomDarkColor = mColor2;
                     Color bottomDarkDarkColor = Utilities.GetDarkerColor(mColor2);
                     topLightImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(topLightImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor)), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(topLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor)))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                     bottomDarkImage = new Bitmap(Width, 5);
-                    G2D = Graphics.FromImage(bottomDarkImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, bottomDarkDarkColor), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                    using (G2D = Graphics.FromImage(bottomDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, bottomDarkDarkColor), LinearGradientMode.Vertical))
+                        G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                     leftLightImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(leftLightImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(leftLightImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     rightDarkImage = new Bitmap(5, Height);
-                    G2D = Graphics.FromImage(rightDarkImage);
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, bottomDarkDarkColor), Color.FromArgb(255, bottomDarkDarkColor)), 0, 0, 5, Height);
+                    using (G2D = Graphics.FromImage(rightDarkImage))
+                    using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, bottomDarkDarkColor), Color.FromArgb(255, bottomDarkDarkColor)))
+                        G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                     backgroundImage = new Bitmap(Width, Height);
-                    G2D = Graphics.FromImage(backgroundImage);
-                    int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
-                    G2D.FillRectangle(new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor), 0, 0, Width, Height);
+                    using (G2D = Graphics.FromImage(backgroundImage))
+                    {
+                        int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
+                        using (Brush brush = new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, Height);
 
-                    G2D.FillRectangle(new Pen(topLightColor).Brush, 0, 0, Width, (lightingDistance + 1));
-                    G2D.FillRectangle(new Pen(bottomDarkColor).Brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                        using (Brush brush = new SolidBrush(topLightColor))
+                            G2D.FillRectangle(brush, 0, 0, Width, (lightingDistance + 1));
+                        using (Brush brush = new SolidBrush(bottomDarkColor))
+                            G2D.FillRectangle(brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                    }
                 }
             }
             else
@@ -492,28 +521,37 @@ namespace DorneBex
                 bottomDarkColor = Color.Gray;
                 Color bottomDarkDarkColor = Utilities.GetDarkerColor(bottomDarkColor);
                 topLightImage = new Bitmap(Width, 5);
-                G2D = Graphics.FromImage(topLightImage);
-                G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor)), 0, 0, Width, 5);
+                using (G2D = Graphics.FromImage(topLightImage))
+                using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(0, 5), Color.FromArgb(200, bottomCenterColor), Color.FromArgb(0, topLightColor)))
+                    G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                 bottomDarkImage = new Bitmap(Width, 5);
-                G2D = Graphics.FromImage(bottomDarkImage);
-                G2D.FillRectangle(new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, bottomDarkDarkColor), LinearGradientMode.Vertical), 0, 0, Width, 5);
+                using (G2D = Graphics.FromImage(bottomDarkImage))
+                using (Brush brush = new LinearGradientBrush(new Rectangle(0, 0, Width, 5), Color.FromArgb(0, bottomDarkColor), Color.FromArgb(255, bottomDarkDarkColor), LinearGradientMode.Vertical))
+                    G2D.FillRectangle(brush, 0, 0, Width, 5);
 
                 leftLightImage = new Bitmap(5, Height);
-                G2D = Graphics.FromImage(leftLightImage);
-                G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)), 0, 0, 5, Height);
+                using (G2D = Graphics.FromImage(leftLightImage))
+                using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(70, bottomCenterColor), Color.FromArgb(0, bottomCenterColor)))
+                    G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                 rightDarkImage = new Bitmap(5, Height);
-                G2D = Graphics.FromImage(rightDarkImage);
-                G2D.FillRectangle(new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, bottomDarkDarkColor), Color.FromArgb(255, bottomDarkDarkColor)), 0, 0, 5, Height);
+                using (G2D = Graphics.FromImage(rightDarkImage))
+                using (Brush brush = new LinearGradientBrush(new Point(0, 0), new Point(5, 0), Color.FromArgb(0, bottomDarkDarkColor), Color.FromArgb(255, bottomDarkDarkColor)))
+                    G2D.FillRectangle(brush, 0, 0, 5, Height);
 
                 backgroundImage = new Bitmap(Width, Height);
-                G2D = Graphics.FromImage(backgroundImage);
-                int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
-                G2D.FillRectangle(new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor), 0, 0, Width, Height);
+                using (G2D = Graphics.FromImage(backgroundImage))
+                {
+                    int lightingDistance = (int)(Height * 0.25f);//On the eague top and bottom that will be gradualy lighten
+                    using (Brush brush = new LinearGradientBrush(new Point(0, lightingDistance), new Point(0, Height - lightingDistance), topLightColor, bottomDarkColor))
+                        G2D.FillRectangle(brush, 0, 0, Width, Height);
 
-                G2D.FillRectangle(new Pen(topLightColor).Brush, 0, 0, Width, (lightingDistance + 1));
-                G2D.FillRectangle(new Pen(bottomDarkColor).Brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                    using (Brush brush = new SolidBrush(topLightColor))
+                        G2D.FillRectangle(brush, 0, 0, Width, (lightingDistance + 1));
+                    using (Brush brush = new SolidBrush(bottomDarkColor))
+                        G2D.FillRectangle(brush, 0, (Height - lightingDistance), Width, lightingDistance);
+                }
             }
 
             // Layer order matters. The background goes first, then the 5-pixel edge strips. Strips
@@ -524,6 +562,11 @@ namespace DorneBex
             G2d.DrawImage(leftLightImage, 0, 0, leftLightImage.Width, Height);
             G2d.DrawImage(rightDarkImage, Width - rightDarkImage.Width, 0, rightDarkImage.Width, Height);
             G2d.DrawImage(bottomDarkImage, 0, Height - bottomDarkImage.Height, Width, bottomDarkImage.Height);
+            backgroundImage.Dispose();
+            topLightImage.Dispose();
+            leftLightImage.Dispose();
+            rightDarkImage.Dispose();
+            bottomDarkImage.Dispose();
 
             //Calculate Center
             SizeF size = G2d.MeasureString(Text, Font);
@@ -540,15 +583,18 @@ namespace DorneBex
                 textY += 1;
                 // Width - 1 and Height - 1 keep the outline inside the client area. The right and
                 // bottom edges would be clipped at full size.
-                G2d.DrawRectangle(new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f), new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+                using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
+                    G2d.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
             }
             // A hovered, pressed button draws this same outline twice, which gives the same result
             // as drawing it once.
             if (_Hover == true)
-                G2d.DrawRectangle(new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f), new Rectangle(0, 0, this.Width - 1, this.Height - 1));
+                using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
+                    G2d.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
 
             if (Enabled)
-                G2d.DrawString(Text, Font, new Pen(ForeColor).Brush, textX, textY);
+                using (Brush brush = new SolidBrush(ForeColor))
+                    G2d.DrawString(Text, Font, brush, textX, textY);
             else
                 G2d.DrawString(Text, Font, Brushes.Gray, textX, textY);
         }

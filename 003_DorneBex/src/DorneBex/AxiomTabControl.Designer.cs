@@ -24,7 +24,8 @@ namespace DorneBex
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.FillRectangle(new SolidBrush(System.Drawing.Color.Transparent), ClientRectangle);
+            using (Brush brush = new SolidBrush(System.Drawing.Color.Transparent))
+                e.Graphics.FillRectangle(brush, ClientRectangle);
         }
         public void Initialize(TabControl baseTabControl)
         {

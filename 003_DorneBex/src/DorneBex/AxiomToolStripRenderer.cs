@@ -158,6 +158,7 @@ namespace DorneBex
             g.DrawImage(Properties.ImageResources.LD229wR4,
                 midBuffer * endw, height - restEndHeight,
                 endw, restEndHeight);
+            g.Dispose();
         }
 
         /// <summary>
@@ -194,6 +195,7 @@ namespace DorneBex
 
             g.DrawImage(Properties.ImageResources.LD125Do5, width - 2, 0,
                  2, 2);
+            g.Dispose();
 
         }
         /// <summary>
@@ -290,6 +292,7 @@ namespace DorneBex
 
 
 
+            g.Dispose();
             return frame;
             
             
@@ -328,10 +331,11 @@ namespace DorneBex
             {
 
 
-                e.Graphics.DrawString(e.Text, e.TextFont,
-                    new SolidBrush(e.TextColor)
+                using (Brush brush = new SolidBrush(e.TextColor))
+                    e.Graphics.DrawString(e.Text, e.TextFont,
+                        brush
 
-                    , e.TextRectangle);
+                        , e.TextRectangle);
             }
             else
             {

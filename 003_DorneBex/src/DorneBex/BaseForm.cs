@@ -255,6 +255,8 @@ namespace DorneBex
             {
                 components.Dispose();
             }
+            if (disposing)
+                contextMenuStrip.Dispose();
             base.Dispose(disposing);
         }
         #endregion

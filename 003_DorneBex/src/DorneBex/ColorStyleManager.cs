@@ -105,13 +105,11 @@ namespace DorneBex
             {
                 // A ColorStyle.config in the working directory takes precedence over the embedded
                 // resource; the return skips the resource.
-                FileStream f = File.Open("ColorStyle.config",
-                    FileMode.Open, FileAccess.Read);
-
                 // The 'as' cast gives null if the root is not a List<ColorStyle>; GetStyle then
                 // falls back to a new default style.
-                mColorStyles = xs.Deserialize(f) as List<ColorStyle>;
-                f.Close();
+                using (FileStream f = File.Open("ColorStyle.config",
+                    FileMode.Open, FileAccess.Read))
+                    mColorStyles = xs.Deserialize(f) as List<ColorStyle>;
                 return;
             }
 

@@ -261,13 +261,24 @@ namespace DorneBex {
             }
         }
 
+        private void DisposeImages() {
+            if (this.mButtonMiddle != null) {
+                this.mButtonDarkTopBorder.Dispose();
+                this.mButtonDarkBottomBorder.Dispose();
+                this.mButtonDarkLeftRightBorder.Dispose();
+                this.mButtonDarkRightLeftBorder.Dispose();
+                this.mButtonMiddle.Dispose();
+            }
+        }
+
         /// <summary>
         /// Each Make*Images method builds the five layers for one state. A top highlight and left
         /// edge fade from a lighter c1 to transparent over 5 px, a right and bottom edge fade in to
         /// an opaque darker c2, and the middle holds the gradient. New bitmaps are allocated on
-        /// every call.
+        /// every call, and the previous ones are disposed.
         /// </summary>
         private void MakeNormalImages() {
+            DisposeImages();
             Graphics gr = null;
             Color c1 = this.mColor1;
             Color c1Lighter = Utilities.GetLighterColor(c1);
@@ -275,55 +286,56 @@ namespace DorneBex {
             Color c2Darker = Utilities.GetDarkerColor(c2);
 
             this.mButtonDarkTopBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, 5),
-                    Color.FromArgb(200, c1Lighter),
-                    Color.FromArgb(0, c1)), 0,
-                0, this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(0, 5),
+                Color.FromArgb(200, c1Lighter),
+                Color.FromArgb(0, c1)))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkBottomBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
-                    Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker),
-                    System.Drawing.Drawing2D.LinearGradientMode.Vertical), 0, 0, this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
+                Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker),
+                System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkLeftRightBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonDarkRightLeftBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonMiddle = new System.Drawing.Bitmap(this.Width, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle);
             // A quarter of the height, truncated. Height 20 gives m 5, a gradient from y 5 to y
             // 15, a solid c1 band over rows 0 to 5 and a solid c2 band over rows 15 to 19.
-            int m = (int) (this.Height * 0.25f);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
-                    new System.Drawing.Point(0, Height - m), c1, c2), 0,
-                0, this.Width, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle))
+            {
+                int m = (int) (this.Height * 0.25f);
+                using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
+                    new System.Drawing.Point(0, Height - m), c1, c2))
+                    gr.FillRectangle(brush, 0, 0, this.Width, this.Height);
 
-            // LinearGradientBrush tiles its gradient beyond its two end points, so these bands
-            // must be drawn after the fill to cover the repeats in the top and bottom quarters.
-            // The top band is m + 1 rows high so it also covers row m.
-            gr.FillRectangle(new System.Drawing.Pen(c1).Brush, 0, 0, this.Width, m + 1);
-            gr.FillRectangle(new System.Drawing.Pen(c2).Brush, 0, this.Height - m, this.Width, m);
+                // LinearGradientBrush tiles its gradient beyond its two end points, so these bands
+                // must be drawn after the fill to cover the repeats in the top and bottom quarters.
+                // The top band is m + 1 rows high so it also covers row m.
+                using (Brush brush = new SolidBrush(c1))
+                    gr.FillRectangle(brush, 0, 0, this.Width, m + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    gr.FillRectangle(brush, 0, this.Height - m, this.Width, m);
+            }
         }
 
         /// <summary>
         /// Same layers as the normal set, with c1 strengthened for hover.
         /// </summary>
         private void MakeOverImages() {
+            DisposeImages();
             Graphics gr = null;
             Color c1 = Utilities.GetStrongerColor(this.mColor1);
             Color c1Lighter = Utilities.GetLighterColor(c1);
@@ -331,43 +343,42 @@ namespace DorneBex {
             Color c2Darker = Utilities.GetDarkerColor(c2);
 
             this.mButtonDarkTopBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(0, 5), Color.FromArgb(200, c1Lighter), Color.FromArgb(0, c1)), 0, 0,
-                this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(0, 5), Color.FromArgb(200, c1Lighter), Color.FromArgb(0, c1)))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkBottomBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker)), 0, 0,
-                this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(0, 5), Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker)))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkLeftRightBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonDarkRightLeftBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonMiddle = new System.Drawing.Bitmap(this.Width, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle);
-            int m = (int) (this.Height * 0.25f);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
-                    new System.Drawing.Point(0, this.Height - m), c1, c2), 0,
-                0, this.Width, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle))
+            {
+                int m = (int) (this.Height * 0.25f);
+                using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
+                    new System.Drawing.Point(0, this.Height - m), c1, c2))
+                    gr.FillRectangle(brush, 0, 0, this.Width, this.Height);
 
-            gr.FillRectangle(new System.Drawing.Pen(c1).Brush, 0, 0, this.Width, m + 1);
-            gr.FillRectangle(new System.Drawing.Pen(c2).Brush, 0, this.Height - m, this.Width, m);
+                using (Brush brush = new SolidBrush(c1))
+                    gr.FillRectangle(brush, 0, 0, this.Width, m + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    gr.FillRectangle(brush, 0, this.Height - m, this.Width, m);
+            }
         }
 
         /// <summary>
@@ -375,6 +386,7 @@ namespace DorneBex {
         /// and the bottom and right ones fade to a lighter c2, so the face looks sunken.
         /// </summary>
         private void MakeDownImages() {
+            DisposeImages();
             Graphics gr = null;
             Color c1 = Utilities.GetStrongerColor(this.mColor1);
             Color c2 = this.mColor2;
@@ -382,50 +394,53 @@ namespace DorneBex {
             Color c2Lighter = Utilities.GetLighterColor(c2);
 
             this.mButtonDarkBottomBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(0, 5), Color.FromArgb(0, c2),
-                    Color.FromArgb(250, c2Lighter)), 0, 0, this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(0, 5), Color.FromArgb(0, c2),
+                Color.FromArgb(250, c2Lighter)))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkTopBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
-                    Color.FromArgb(255, c2Darker), Color.FromArgb(0, c1),
-                    System.Drawing.Drawing2D.LinearGradientMode.Vertical), 0, 0, this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
+                Color.FromArgb(255, c2Darker), Color.FromArgb(0, c1),
+                System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkRightLeftBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0),
-                    Color.FromArgb(0, c2Lighter), Color.FromArgb(250, c2Lighter)), 0, 0, 5,
-                this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0),
+                Color.FromArgb(0, c2Lighter), Color.FromArgb(250, c2Lighter)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonDarkLeftRightBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0),
-                    Color.FromArgb(255, c2Darker), Color.FromArgb(0, c2Darker)), 0, 0, 5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0),
+                Color.FromArgb(255, c2Darker), Color.FromArgb(0, c2Darker)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonMiddle = new System.Drawing.Bitmap(this.Width, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle);
-            int m = (int) (this.Height * 0.25f);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
-                    new System.Drawing.Point(0, this.Height - m), c1, c2), 0,
-                0, this.Width, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle))
+            {
+                int m = (int) (this.Height * 0.25f);
+                using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
+                    new System.Drawing.Point(0, this.Height - m), c1, c2))
+                    gr.FillRectangle(brush, 0, 0, this.Width, this.Height);
 
-            gr.FillRectangle(new System.Drawing.Pen(c1).Brush, 0, 0, this.Width, m + 1);
-            gr.FillRectangle(new System.Drawing.Pen(c2).Brush, 0, this.Height - m, this.Width, m);
+                using (Brush brush = new SolidBrush(c1))
+                    gr.FillRectangle(brush, 0, 0, this.Width, m + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    gr.FillRectangle(brush, 0, this.Height - m, this.Width, m);
+            }
         }
 
         /// <summary>
         /// Uses fixed grays, so a disabled button ignores Color1, Color2 and Style.
         /// </summary>
         private void MakeDisabledImages() {
+            DisposeImages();
             Graphics gr = null;
             Color c1 = System.Drawing.Color.LightGray;
             Color c1Lighter = Utilities.GetLighterColor(c1);
@@ -433,43 +448,43 @@ namespace DorneBex {
             Color c2Darker = Utilities.GetDarkerColor(c2);
 
             this.mButtonDarkTopBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(0, 5), Color.FromArgb(200, c1Lighter), Color.FromArgb(0, c1)), 0, 0,
-                this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkTopBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(0, 5), Color.FromArgb(200, c1Lighter), Color.FromArgb(0, c1)))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkBottomBorder = new System.Drawing.Bitmap(this.Width, 5);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
-                    Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker),
-                    System.Drawing.Drawing2D.LinearGradientMode.Vertical), 0, 0, this.Width, 5);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkBottomBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Rectangle(0, 0, this.Width, 5),
+                Color.FromArgb(0, c2), Color.FromArgb(255, c2Darker),
+                System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+                gr.FillRectangle(brush, 0, 0, this.Width, 5);
 
             this.mButtonDarkLeftRightBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkLeftRightBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(70, c1Lighter), Color.FromArgb(0, c1Lighter)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonDarkRightLeftBorder = new System.Drawing.Bitmap(5, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
-                    new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)), 0, 0,
-                5, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonDarkRightLeftBorder))
+            using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, 0),
+                new System.Drawing.Point(5, 0), Color.FromArgb(0, c2Darker), Color.FromArgb(255, c2Darker)))
+                gr.FillRectangle(brush, 0, 0, 5, this.Height);
 
             this.mButtonMiddle = new System.Drawing.Bitmap(this.Width, this.Height);
-            gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle);
-            int m = (int) (this.Height * 0.25f);
-            gr.FillRectangle(
-                new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
-                    new System.Drawing.Point(0, Height - m), c1, c2), 0,
-                0, this.Width, this.Height);
+            using (gr = System.Drawing.Graphics.FromImage(this.mButtonMiddle))
+            {
+                int m = (int) (this.Height * 0.25f);
+                using (Brush brush = new System.Drawing.Drawing2D.LinearGradientBrush(new System.Drawing.Point(0, m),
+                    new System.Drawing.Point(0, Height - m), c1, c2))
+                    gr.FillRectangle(brush, 0, 0, this.Width, this.Height);
 
-            gr.FillRectangle(new System.Drawing.Pen(c1).Brush, 0, 0, this.Width, m + 1);
-            gr.FillRectangle(new System.Drawing.Pen(c2).Brush, 0, this.Height - m, this.Width, m);
+                using (Brush brush = new SolidBrush(c1))
+                    gr.FillRectangle(brush, 0, 0, this.Width, m + 1);
+                using (Brush brush = new SolidBrush(c2))
+                    gr.FillRectangle(brush, 0, this.Height - m, this.Width, m);
+            }
         }
 
         public void Draw(Graphics g) {
@@ -512,6 +527,8 @@ namespace DorneBex {
 
                 // Arrows are drawn centred into a bitmap the size of the button, the up arrow 1 px
                 // left of centre.
+                if (this.mButtonImage != null)
+                    this.mButtonImage.Dispose();
                 this.mButtonImage = new Bitmap(this.Width, this.Height);
                 gr = System.Drawing.Graphics.FromImage(this.mButtonImage);
                 if (this.Type == ButtonType.Up) {
@@ -541,6 +558,7 @@ namespace DorneBex {
                             ImageResources.ScrollButtonDown().Height);
                     }
                 }
+                gr.Dispose();
             }
 
             // The border images are rebuilt above on every call for the four known states. This
