@@ -400,6 +400,13 @@ namespace DorneBex
 			base.OnMouseUp(e);
 		}
 
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				timer.Dispose();
+			base.Dispose(disposing);
+		}
+
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
 			UpdateItems(e, AxiomButtonBarItemMouseArgs.ButtonState.BUTTON_CLICK);

@@ -268,6 +268,11 @@ namespace DorneBex
             base.OnSizeChanged(e);
             _drawControl = true;
         }
+        protected override void OnTextChanged(EventArgs e)
+        {
+            base.OnTextChanged(e);
+            _drawControl = true;
+        }
         protected override void OnMouseDown(MouseEventArgs e)
         {
             if (SelectButtonAt(e.X))

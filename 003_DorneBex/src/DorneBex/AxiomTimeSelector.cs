@@ -151,6 +151,15 @@ namespace DorneBex
 			// full grid. The full-height ones are 48 rows plus the header; for example, 20-pixel
 			// rows and a 30-pixel header give 990 pixels. Sizes come from image resources, not
 			// from the control, so resizing does not change them.
+			if (this.bOffRender != null)
+			{
+				this.gOffRender.Dispose();
+				this.gOffLines.Dispose();
+				this.gOffBellow.Dispose();
+				this.bOffRender.Dispose();
+				this.bOffLines.Dispose();
+				this.bOffBellow.Dispose();
+			}
 			this.bOffRender = new Bitmap ( ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundTime.Height * 48 + ImageResources._EmptyItemBackGroundDay.Height );
 			this.bOffLines = new Bitmap ( ImageResources._EmptyItemBackGroundDay.Width * 7 + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
 			this.bOffBellow = new Bitmap ( ImageResources._ItemHover.Width * 7 + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._ItemHover.Height * 48 + ImageResources._EmptyItemBackGroundDay.Height);
@@ -853,6 +862,8 @@ namespace DorneBex
 			gTemp.DrawImage ( ImageResources._ItemHover.ReplacePictureColor(UndefinedColor), 0, 0, iWidth, iHeight );
 			gTemp.DrawImage(ImageResources._EmptyItemDown, 0, 0, iWidth, iHeight);
 			this.timeItemUndefinedDown = bTemp.Clone() as Bitmap;
+			gTemp.Dispose();
+			bTemp.Dispose();
 		}
 
 		/// <summary>

@@ -35,17 +35,23 @@ namespace DorneBex
             // DrawImage unless Redraw is set.
             if (null == m_Background || Redraw)
             {
+                if (m_Background != null)
+                    m_Background.Dispose();
                 m_DrawBackground(acms.Width, acms.Height);
                 // The tiled bitmap is cloned and handed over with the strip's Color1 and Color2.
+                Bitmap drawn = m_Background;
                 m_Background = Utilities.ReplacePictureColor(
-                    m_Background.Clone() as Bitmap,
+                    drawn.Clone() as Bitmap,
                     acms.Color1, acms.Color2);
+                drawn.Dispose();
             }
             e.Graphics.DrawImage(m_Background, 0, 0,
                 acms.Width, acms.Height);
 
             if (null == m_Foreground || Redraw || m_Foreground.Size != acms.Size)
             {
+                if (m_Foreground != null)
+                    m_Foreground.Dispose();
                 // Drawn after the background so the frame lies on top of it; rebuilt when the
                 // strip changes size.
                 m_Foreground = m_DrawFrame(acms.Width, acms.Height);

@@ -186,13 +186,13 @@ namespace DorneBex
             if (m.Msg == WM_SYSMENU)
             {
                 int x1 = System.Windows.Forms.Cursor.Position.X;
-                int x2 = this.Location.X;
-                // Cursor offset from the form's location, e.g. cursor (500,700) with the form at
-                // (100,200) gives (400,500).
+                int x2 = this.PointToScreen(Point.Empty).X;
+                // Cursor offset from the client area's screen origin, e.g. cursor (500,700) with
+                // the client area at (100,200) gives (400,500).
                 int cx = x1 - x2;
 
                 int y1 = System.Windows.Forms.Cursor.Position.Y;
-                int y2 = this.Location.Y;
+                int y2 = this.PointToScreen(Point.Empty).Y;
                 int cy = y1 - y2;
 
                 Point point = new Point(cx, cy);
