@@ -653,6 +653,8 @@ namespace DorneBex
 
                 if (af1 != null)
                 {
+                    if (container != null)
+                        container.Dispose();
                     container = new Bitmap(this.Width, this.Height);
                     // AxiomForm supplies its own image for transparent controls instead of
                     // BackgroundImage.
@@ -668,6 +670,8 @@ namespace DorneBex
                 if (f != null && f.BackgroundImage != null)
                 {
 
+                    if (container != null)
+                        container.Dispose();
                     container = new Bitmap(this.Width, this.Height);
                     using (Graphics grpCtrl = Graphics.FromImage(container))
                         grpCtrl.DrawImage(f.BackgroundImage, -MilocPoint.X, -MilocPoint.Y);

@@ -174,12 +174,14 @@ namespace DorneBex
             {
                 _buttonPicture = new Bitmap(ImageResources.GetButtonPicture().Width, ImageResources.GetButtonPicture().Height);
                 System.Drawing.Graphics graphics = Graphics.FromImage(_buttonPicture);
-                graphics.DrawImage(Utilities.ReplacePictureColor((ImageResources.GetButtonPicture().Clone() as Bitmap), Color1, Color2), 0, 0, ImageResources.GetButtonPicture().Width, ImageResources.GetButtonPicture().Height);
+                using (Bitmap recolored = Utilities.ReplacePictureColor((ImageResources.GetButtonPicture().Clone() as Bitmap), Color1, Color2))
+                    graphics.DrawImage(recolored, 0, 0, ImageResources.GetButtonPicture().Width, ImageResources.GetButtonPicture().Height);
                 graphics.DrawImage(ImageResources.GetButtonRingPicture(), 0, 0, ImageResources.GetButtonRingPicture().Width, ImageResources.GetButtonRingPicture().Height);
                 graphics.Dispose();
             }
             if (_opacityButtonPicture == null)
-                _opacityButtonPicture = Utilities.SetBitmapOpacity((_buttonPicture.Clone() as Bitmap), 20f);
+                using (Bitmap clone = _buttonPicture.Clone() as Bitmap)
+                    _opacityButtonPicture = Utilities.SetBitmapOpacity(clone, 20f);
             if (Undefined)
             {
                 foreach (int undefinedValue in _undefinedValues)
