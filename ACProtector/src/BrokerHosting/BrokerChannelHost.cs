@@ -11,7 +11,7 @@ namespace BrokerHosting
         static BrokerChannelHost mInstance;
 
         bool mIsRunning;
-        LSPBrokerChannel[] mThreads;
+        LSPBrokerChannel[] mChannels;
 
         public static BrokerChannelHost GetInstance()
         {
@@ -24,8 +24,8 @@ namespace BrokerHosting
 
         void StartBackgroundThread(int number)
         {
-            mThreads[number] = new LSPBrokerChannel();
-            Thread t = new Thread(new ParameterizedThreadStart(mThreads[number].Start));
+            mChannels[number] = new LSPBrokerChannel();
+            Thread t = new Thread(new ParameterizedThreadStart(mChannels[number].Start));
             t.Start(number);
         }
 
@@ -63,7 +63,7 @@ namespace BrokerHosting
 
         public BrokerChannelHost()
         {
-            mThreads = new LSPBrokerChannel[LSP_BROKER_CHANNELS];
+            mChannels = new LSPBrokerChannel[LSP_BROKER_CHANNELS];
         }
     }
 }

@@ -17,17 +17,17 @@ namespace TimeSynchronization
         const int DEFAULT_FORCE_OFFSET_TIME_VALIDATION = 120;
         const int DEFAULT_FORCE_INDEFINIT_TIME_RUN = 600; // in seconds
 
-        const string IPC_size_NAME = "Global\\AxiomTimerService";
+        const string SHARED_MEMORY_NAME = "Global\\AxiomTimerService";
 
         static TimeSyncService mInstance;
         #endregion
 
         bool mIsRunning;
-        decimal mSavedStartTimeMs;
+        decimal mSavedStartTimeSeconds;
         decimal mCachedSystemTime;
         bool mHasNetworkTime;
         decimal forceOffsetValidation;
-        decimal mCurrentTicksTimeMs;
+        decimal mElapsedSeconds;
 
         HighResolutionTimer mFastStopWatch;
         SharedMemoryHelper mMMF;
@@ -133,7 +133,7 @@ namespace TimeSynchronization
             }
         }
 
-        void Simulation()
+        void PublishCurrentTime()
         {
             mMMF.SeekToBegin();
             mMMF.Write((long)mCachedSystemTime);
@@ -146,15 +146,15 @@ namespace TimeSynchronization
             
             try
             {
-                mMMF = new SharedMemoryHelper(IPC_size_NAME, 1024u);
+                mMMF = new SharedMemoryHelper(SHARED_MEMORY_NAME, 1024u);
                 mMMF.Create();
 
                 mFastStopWatch = new HighResolutionTimer();
 
-                mSavedStartTimeMs = GetBestSystemTimeSecondsUTC();
-                mCachedSystemTime = mSavedStartTimeMs;
+                mSavedStartTimeSeconds = GetBestSystemTimeSecondsUTC();
+                mCachedSystemTime = mSavedStartTimeSeconds;
 
-                mCurrentTicksTimeMs = new decimal(0);
+                mElapsedSeconds = new decimal(0);
                 
                 int start = mFastStopWatch.MarkTickStart();
 
@@ -162,24 +162,24 @@ namespace TimeSynchronization
                 while (mIsRunning)
                 {
                     decimal extraTime = mFastStopWatch.ElapsedMilliseconds(start) / OFFSET_TIME_VALIDATION;
-                    mCachedSystemTime = mSavedStartTimeMs + extraTime;
-                    mCurrentTicksTimeMs = extraTime;
+                    mCachedSystemTime = mSavedStartTimeSeconds + extraTime;
+                    mElapsedSeconds = extraTime;
 
                     System.Threading.Thread.Sleep(OFFSET_TIME_VALIDATION);
 
-                    Simulation();
+                    PublishCurrentTime();
 
                     if (!mHasNetworkTime)
                     {
-                        if (mCurrentTicksTimeMs > forceOffsetValidation)
+                        if (mElapsedSeconds > forceOffsetValidation)
                         {
-                            mSavedStartTimeMs = GetBestSystemTimeSecondsUTC();
-                            mCachedSystemTime = mSavedStartTimeMs;
+                            mSavedStartTimeSeconds = GetBestSystemTimeSecondsUTC();
+                            mCachedSystemTime = mSavedStartTimeSeconds;
                             start = mFastStopWatch.MarkTickStart();
 
                             if (!mHasNetworkTime)
                                 forceOffsetValidation = DEFAULT_FORCE_INDEFINIT_TIME_RUN;
-                            mCurrentTicksTimeMs = new decimal(0);
+                            mElapsedSeconds = new decimal(0);
                         }
                     }
                 }
