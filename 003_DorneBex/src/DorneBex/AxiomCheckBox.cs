@@ -6,7 +6,7 @@ using System.Drawing.Design;
 
 namespace DorneBex
 {
-    public class AxiomCheckBox : Control, HnoTpvUFwcjuae3J8X.I_Color
+    public class AxiomCheckBox : Control, StyledControls.I_Color
     {
         #region Event
 
@@ -232,7 +232,7 @@ namespace DorneBex
             using (Graphics g = Graphics.FromImage(bmpImage1))
             {
                 g.DrawImage(Utilities.ReplacePictureColor(
-                    YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigGreen(), Color1, Color2), 0, 0, 11, 11);
+                    ControlImages.ImageResources.mCheckBigGreen(), Color1, Color2), 0, 0, 11, 11);
             }
 
             bmpImage2 = new Bitmap(11, 11);
@@ -240,7 +240,7 @@ namespace DorneBex
             using (Graphics g = Graphics.FromImage(bmpImage2))
             {
                 g.DrawImage(Utilities.ReplacePictureColor(
-                    YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigGreen(), Color.LightGray, Color.Gray), 0, 0, 11, 11);
+                    ControlImages.ImageResources.mCheckBigGreen(), Color.LightGray, Color.Gray), 0, 0, 11, 11);
             }
         }
 
@@ -330,12 +330,12 @@ namespace DorneBex
 
                 if (isMouseOver || Focused)
                 {
-                    e.Graphics.DrawImage(YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigLightGreen(), 0, 0, 11, 11);
+                    e.Graphics.DrawImage(ControlImages.ImageResources.mCheckBigLightGreen(), 0, 0, 11, 11);
                 }
 
                 if (isChecked)
                 {
-                    e.Graphics.DrawImage(YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigGreenOver(), 0, 0, 11, 11);
+                    e.Graphics.DrawImage(ControlImages.ImageResources.mCheckBigGreenOver(), 0, 0, 11, 11);
                 }
 
                 using (Brush brush = new SolidBrush(ForeColor))
@@ -347,7 +347,7 @@ namespace DorneBex
 
                 if (isChecked)
                 {
-                    e.Graphics.DrawImage(YR5GUDV4FlPurbq9kn.ImageResources.mCheckBigGreenOver(), 0, 0, 11, 11);
+                    e.Graphics.DrawImage(ControlImages.ImageResources.mCheckBigGreenOver(), 0, 0, 11, 11);
                 }
 
                 // The light grey copy, one pixel right and half a pixel lower, under the grey text

@@ -1,7 +1,7 @@
 #region #### imports ####
 using System;
 using System.Windows.Forms;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;

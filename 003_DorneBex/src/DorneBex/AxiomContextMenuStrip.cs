@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 namespace DorneBex
 {

@@ -73,8 +73,8 @@ namespace DorneBex
 			titleText = string.Empty;
 			InitializeComponent();
 			SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, value: true);
-			base.Width = YR5GUDV4FlPurbq9kn.ImageResources.al64wtiDym().Width;
-			base.Height = YR5GUDV4FlPurbq9kn.ImageResources.al64wtiDym().Height;
+			base.Width = ControlImages.ImageResources.MessageBoxShape().Width;
+			base.Height = ControlImages.ImageResources.MessageBoxShape().Height;
 			// Keep an unmodified copy, because RenderBackground replaces BackgroundImage each time
 			// it runs.
 			originalBackground = BackgroundImage;
@@ -93,8 +93,8 @@ namespace DorneBex
 			// so the overlays never change the shape.
 			base.Region = CreateRegionFromBitmap(BackgroundImage as Bitmap, Color.FromArgb(0, 255, 0));
 			Graphics graphics = Graphics.FromImage(BackgroundImage);
-			graphics.DrawImage(YR5GUDV4FlPurbq9kn.ImageResources.QAr4IeqeCv(), new Point(0, 0));
-			Bitmap image = Utilities.ReplacePictureColor(YR5GUDV4FlPurbq9kn.ImageResources.G1OobJ8Xqx().Clone() as Bitmap, TitleColor1, TitleColor2);
+			graphics.DrawImage(ControlImages.ImageResources.MessageBoxOverlay(), new Point(0, 0));
+			Bitmap image = Utilities.ReplacePictureColor(ControlImages.ImageResources.MessageBoxTitleBar().Clone() as Bitmap, TitleColor1, TitleColor2);
 			// Stretched with a 5-pixel margin on each side. For example, a 394-pixel-wide form
 			// gives a 384-pixel title bar at x = 5.
 			graphics.DrawImage(image, new Rectangle(5, 8, base.Width - 10, image.Height));
@@ -303,13 +303,13 @@ namespace DorneBex
 			axiomMessageBox.TitleColor2 = titleColor2;
 			axiomMessageBox.ForeColor = titleTextColor;
 			// For a zero-valued style, child controls of type
-			// HnoTpvUFwcjuae3J8X.KLbgoKottO15aP7Avc take ColorStyleManager.DefaultStyle instead of
+			// StyledControls.IMessageBoxStyled take ColorStyleManager.DefaultStyle instead of
 			// the style name.
 			if (style != 0)
 			{
 				foreach (Control control in axiomMessageBox.Controls)
 				{
-					if (control is HnoTpvUFwcjuae3J8X.KLbgoKottO15aP7Avc styledControl)
+					if (control is StyledControls.IMessageBoxStyled styledControl)
 					{
 						styledControl.Style = style.ToString();
 					}
@@ -319,7 +319,7 @@ namespace DorneBex
 			{
 				foreach (Control control in axiomMessageBox.Controls)
 				{
-					if (control is HnoTpvUFwcjuae3J8X.KLbgoKottO15aP7Avc styledControl)
+					if (control is StyledControls.IMessageBoxStyled styledControl)
 					{
 						styledControl.Style = ColorStyleManager.DefaultStyle.ToString();
 					}
@@ -336,16 +336,16 @@ namespace DorneBex
 				axiomMessageBox.messageLabel.Width = axiomMessageBox.Width - 10;
 				break;
 			case AxiomMessageBoxIcon.Info:
-				axiomMessageBox.iconPictureBox.BackgroundImage = YR5GUDV4FlPurbq9kn.ImageResources.kmv48Nvj8M();
+				axiomMessageBox.iconPictureBox.BackgroundImage = ControlImages.ImageResources.InfoIcon();
 				break;
 			case AxiomMessageBoxIcon.Warning:
-				axiomMessageBox.iconPictureBox.BackgroundImage = YR5GUDV4FlPurbq9kn.ImageResources.ryyoohaxJl();
+				axiomMessageBox.iconPictureBox.BackgroundImage = ControlImages.ImageResources.WarningIcon();
 				break;
 			case AxiomMessageBoxIcon.Question:
-				axiomMessageBox.iconPictureBox.BackgroundImage = YR5GUDV4FlPurbq9kn.ImageResources.bx();
+				axiomMessageBox.iconPictureBox.BackgroundImage = ControlImages.ImageResources.QuestionIcon();
 				break;
 			case AxiomMessageBoxIcon.Error:
-				axiomMessageBox.iconPictureBox.BackgroundImage = YR5GUDV4FlPurbq9kn.ImageResources.nRB4fE5Oef();
+				axiomMessageBox.iconPictureBox.BackgroundImage = ControlImages.ImageResources.ErrorIcon();
 				break;
 			}
 			// Without an explicit icon, the form keeps the icon it already has.
@@ -502,7 +502,7 @@ namespace DorneBex
 			messageLabel.Text = Resources2.ResourceStrings.dp(6274);
 			messageLabel.TextAlign = ContentAlignment.MiddleLeft;
 			base.AutoScaleMode = AutoScaleMode.None;
-			BackgroundImage = YR5GUDV4FlPurbq9kn.ImageResources.owg4TxUGhy();
+			BackgroundImage = ControlImages.ImageResources.MessageBoxBackground();
 			base.ClientSize = new Size(394, 112);
 			base.Controls.Add(messageLabel);
 			base.Controls.Add(iconPictureBox);

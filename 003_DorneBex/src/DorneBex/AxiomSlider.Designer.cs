@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 namespace DorneBex
 {

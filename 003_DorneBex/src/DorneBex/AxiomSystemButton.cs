@@ -8,7 +8,7 @@ using System.ComponentModel.Design;
 using System.Runtime.CompilerServices;
 using System.Drawing.Imaging;
 using DorneBex;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 namespace DorneBex
 {

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using DorneBex;
 using System.Drawing.Drawing2D;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 namespace DorneBex
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 namespace DorneBex
 {
@@ -91,20 +91,20 @@ namespace DorneBex
 
             Graphics g = Graphics.FromImage(m_Background);
 
-            int totalHeight = Properties.ImageResources.LD428el4.Height +
-                Properties.ImageResources.LD229wR4.Height;
-            int totalWidth = Properties.ImageResources.LD428el4.Width;
+            int totalHeight = Properties.ImageResources.BackgroundTop.Height +
+                Properties.ImageResources.BackgroundBottom.Height;
+            int totalWidth = Properties.ImageResources.BackgroundTop.Width;
 
             // When the canvas is shorter than top plus bottom, each band loses half the shortfall.
             // With tiles 20 and 20 and height 30, restHeight is -10 and each band is 15.
             int restHeight = height - totalHeight;
-            float restFirstHeight = Properties.ImageResources.LD428el4.Height -
+            float restFirstHeight = Properties.ImageResources.BackgroundTop.Height -
                 ((restHeight >= 0) ? 0 : Math.Abs(restHeight / 2));
-            float firstw = Properties.ImageResources.LD428el4.Width;
-            float restEndHeight = Properties.ImageResources.LD229wR4.Height -
+            float firstw = Properties.ImageResources.BackgroundTop.Width;
+            float restEndHeight = Properties.ImageResources.BackgroundBottom.Height -
                 ((restHeight >= 0) ? 0 : Math.Abs(restHeight / 2));
-            float endw = Properties.ImageResources.LD229wR4.Width;
-            float midw = Properties.ImageResources.LD157Ua58.Width;
+            float endw = Properties.ImageResources.BackgroundBottom.Width;
+            float midw = Properties.ImageResources.BackgroundMiddle.Width;
             float restMidHeight = (restHeight > 0) ? restHeight : 0;
 
             // This count of full top tiles is also used for the bottom row. At 0 only the single
@@ -115,15 +115,15 @@ namespace DorneBex
                 width / (int)midw : 0;
             // Zero or negative when there is no middle space; the middle block runs only when
             // restMidHeight > 0.
-            int midHeightBuffer = restHeight / Properties.ImageResources.LD157Ua58.Height;
+            int midHeightBuffer = restHeight / Properties.ImageResources.BackgroundMiddle.Height;
 
             // Draw first
             for (int fb = 0; fb < midBuffer; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD428el4, fb * firstw,
+                g.DrawImage(Properties.ImageResources.BackgroundTop, fb * firstw,
                   0, firstw, restFirstHeight);
             }
-            g.DrawImage(Properties.ImageResources.LD428el4,
+            g.DrawImage(Properties.ImageResources.BackgroundTop,
                 midBuffer * firstw, 0,
                 firstw, restFirstHeight);
 
@@ -134,21 +134,21 @@ namespace DorneBex
                 {
                     for (int fbc = 0; fbc < midHeightBuffer; fbc++)
                     {
-                        g.DrawImage(Properties.ImageResources.LD157Ua58,
+                        g.DrawImage(Properties.ImageResources.BackgroundMiddle,
                             fb * midw, fbc *
-                            Properties.ImageResources.LD157Ua58.Height
+                            Properties.ImageResources.BackgroundMiddle.Height
                             + restFirstHeight,
-                            midw, Properties.ImageResources.LD157Ua58.Height);
+                            midw, Properties.ImageResources.BackgroundMiddle.Height);
                     }
                     // The extra row may spill past the middle band. The bottom band is drawn last
                     // and covers it.
-                    g.DrawImage(Properties.ImageResources.LD157Ua58,
-                        fb * midw, midHeightBuffer * Properties.ImageResources.LD157Ua58.Height +
+                    g.DrawImage(Properties.ImageResources.BackgroundMiddle,
+                        fb * midw, midHeightBuffer * Properties.ImageResources.BackgroundMiddle.Height +
                         restFirstHeight,
-                        midw, Properties.ImageResources.LD157Ua58.Height);
+                        midw, Properties.ImageResources.BackgroundMiddle.Height);
                 }
                 // The last column is stretched vertically over the whole middle height.
-                g.DrawImage(Properties.ImageResources.LD157Ua58,
+                g.DrawImage(Properties.ImageResources.BackgroundMiddle,
                     midBuff * midw, restFirstHeight,
                     midw, restMidHeight);
             }
@@ -157,11 +157,11 @@ namespace DorneBex
             // Draw end
             for (int fb = 0; fb < midBuffer; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD229wR4, fb * endw,
+                g.DrawImage(Properties.ImageResources.BackgroundBottom, fb * endw,
                     height - restEndHeight,
                     endw, restEndHeight);
             }
-            g.DrawImage(Properties.ImageResources.LD229wR4,
+            g.DrawImage(Properties.ImageResources.BackgroundBottom,
                 midBuffer * endw, height - restEndHeight,
                 endw, restEndHeight);
             g.Dispose();
@@ -177,29 +177,29 @@ namespace DorneBex
             m_Mask = new Bitmap(width ,2);
             Graphics g = Graphics.FromImage(m_Mask);
 
-            int midBuffer = (width-4) / Properties.ImageResources.LD590oF9.Width;
-            float restMidHeight = width-4 - midBuffer * Properties.ImageResources.LD590oF9.Width;
+            int midBuffer = (width-4) / Properties.ImageResources.SeparatorMiddle.Width;
+            float restMidHeight = width-4 - midBuffer * Properties.ImageResources.SeparatorMiddle.Width;
 
             for (int fb = 0; fb < midBuffer; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD590oF9,
-                    fb * Properties.ImageResources.LD590oF9.Width+2,
+                g.DrawImage(Properties.ImageResources.SeparatorMiddle,
+                    fb * Properties.ImageResources.SeparatorMiddle.Width+2,
                      0,
-                    Properties.ImageResources.LD590oF9.Width, 2);
+                    Properties.ImageResources.SeparatorMiddle.Width, 2);
             }
 
 
-            g.DrawImage(Properties.ImageResources.LD590oF9, midBuffer *
-                Properties.ImageResources.LD590oF9.Width+2, 0,
+            g.DrawImage(Properties.ImageResources.SeparatorMiddle, midBuffer *
+                Properties.ImageResources.SeparatorMiddle.Width+2, 0,
             restMidHeight, 2);
 
 
-            g.DrawImage(Properties.ImageResources.LD040gF3, 0, 0
+            g.DrawImage(Properties.ImageResources.SeparatorLeft, 0, 0
                 ,2, 2);
 
 
 
-            g.DrawImage(Properties.ImageResources.LD125Do5, width - 2, 0,
+            g.DrawImage(Properties.ImageResources.SeparatorRight, width - 2, 0,
                  2, 2);
             g.Dispose();
 
@@ -223,75 +223,75 @@ namespace DorneBex
 
 
 
-            int midBuffer = (width - 4) / Properties.ImageResources.LD164Fn9.Width;
+            int midBuffer = (width - 4) / Properties.ImageResources.FrameTop.Width;
             int midBuff = (width - 4) /
-                Properties.ImageResources.LD073ad86.Width;
+                Properties.ImageResources.FrameBottom.Width;
 
             float restMidHeight = width - 4 - midBuffer *
-                Properties.ImageResources.LD164Fn9.Width;
+                Properties.ImageResources.FrameTop.Width;
             float restMidWidth = width - 4 - midBuff *
-                Properties.ImageResources.LD073ad86.Width;
+                Properties.ImageResources.FrameBottom.Width;
 
 
             for (int fb = 0; fb < midBuffer; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD164Fn9,
-                    fb * Properties.ImageResources.LD164Fn9.Width + 2,
+                g.DrawImage(Properties.ImageResources.FrameTop,
+                    fb * Properties.ImageResources.FrameTop.Width + 2,
                      0,
-                    Properties.ImageResources.LD164Fn9.Width, 2);
+                    Properties.ImageResources.FrameTop.Width, 2);
             }
-            g.DrawImage(Properties.ImageResources.LD164Fn9, midBuffer *
-                Properties.ImageResources.LD164Fn9.Width + 2, 0,
+            g.DrawImage(Properties.ImageResources.FrameTop, midBuffer *
+                Properties.ImageResources.FrameTop.Width + 2, 0,
             restMidHeight, 2);
 
             for (int fb = 0; fb < midBuff; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD073ad86,
-                    fb * Properties.ImageResources.LD073ad86.Width + 2,
+                g.DrawImage(Properties.ImageResources.FrameBottom,
+                    fb * Properties.ImageResources.FrameBottom.Width + 2,
                      height - 2,
-                    Properties.ImageResources.LD073ad86.Width, 2);
+                    Properties.ImageResources.FrameBottom.Width, 2);
             }
-            g.DrawImage(Properties.ImageResources.LD073ad86, midBuff *
-                Properties.ImageResources.LD073ad86.Width + 2, height - 2,
+            g.DrawImage(Properties.ImageResources.FrameBottom, midBuff *
+                Properties.ImageResources.FrameBottom.Width + 2, height - 2,
             restMidWidth, 2);
 
-            int midHeightBuffer = (height-4) / Properties.ImageResources.LD393XZ1.Height;
-            int midHeightBuff = (height-4) / Properties.ImageResources.LD191Wk1.Height;
+            int midHeightBuffer = (height-4) / Properties.ImageResources.FrameLeft.Height;
+            int midHeightBuff = (height-4) / Properties.ImageResources.FrameRight.Height;
             float midRestHeight =height-4 - midHeightBuffer *
-                Properties.ImageResources.LD393XZ1.Height;
+                Properties.ImageResources.FrameLeft.Height;
             float midHRestHeight = height-4 - midHeightBuff *
-                Properties.ImageResources.LD191Wk1.Height;
+                Properties.ImageResources.FrameRight.Height;
             for (int fb = 0; fb < midHeightBuffer; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD393XZ1,
-                    0, fb * Properties.ImageResources.LD393XZ1.Height+2,
-                    2, Properties.ImageResources.LD393XZ1.Height);
+                g.DrawImage(Properties.ImageResources.FrameLeft,
+                    0, fb * Properties.ImageResources.FrameLeft.Height+2,
+                    2, Properties.ImageResources.FrameLeft.Height);
             }
-            g.DrawImage(Properties.ImageResources.LD393XZ1, 0, midHeightBuffer *
-                Properties.ImageResources.LD393XZ1.Height+2, 2, midRestHeight);
+            g.DrawImage(Properties.ImageResources.FrameLeft, 0, midHeightBuffer *
+                Properties.ImageResources.FrameLeft.Height+2, 2, midRestHeight);
 
 
             for (int fb = 0; fb < midHeightBuff; fb++)
             {
-                g.DrawImage(Properties.ImageResources.LD191Wk1,
-                   width-2, fb * Properties.ImageResources.LD191Wk1.Height+2,
-                    2, Properties.ImageResources.LD191Wk1.Height);
+                g.DrawImage(Properties.ImageResources.FrameRight,
+                   width-2, fb * Properties.ImageResources.FrameRight.Height+2,
+                    2, Properties.ImageResources.FrameRight.Height);
             }
-            g.DrawImage(Properties.ImageResources.LD191Wk1, width-2, midHeightBuff *
-                Properties.ImageResources.LD191Wk1.Height+2, 2, midHRestHeight);
+            g.DrawImage(Properties.ImageResources.FrameRight, width-2, midHeightBuff *
+                Properties.ImageResources.FrameRight.Height+2, 2, midHRestHeight);
 
 
             // Corners are drawn last so they cover the ends of the edge tiles.
-            g.DrawImage(Properties.ImageResources.LD417Zs7, 0, 0
+            g.DrawImage(Properties.ImageResources.FrameTopLeft, 0, 0
                 ,2, 2);
 
-            g.DrawImage(Properties.ImageResources.LD164We3
+            g.DrawImage(Properties.ImageResources.FrameBottomLeft
                 ,0,height-2, 2, 2);
 
-            g.DrawImage(Properties.ImageResources.LD793Vf7, width - 2, 0,
+            g.DrawImage(Properties.ImageResources.FrameTopRight, width - 2, 0,
                  2, 2);
             
-            g.DrawImage(Properties.ImageResources.LD242mc1,
+            g.DrawImage(Properties.ImageResources.FrameBottomRight,
                 width - 2, height - 2, 2, 2);
 
 

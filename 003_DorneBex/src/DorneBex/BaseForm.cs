@@ -1,4 +1,4 @@
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

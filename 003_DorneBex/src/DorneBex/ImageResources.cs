@@ -77,43 +77,43 @@ namespace DorneBex.Properties
             }
         }
 
-        internal static Bitmap LD428el4 { get { return DorneBex.ImageResources.Plain(8, 8); } }
-        internal static Bitmap LD229wR4 { get { return DorneBex.ImageResources.Plain(8, 8); } }
-        internal static Bitmap LD157Ua58 { get { return DorneBex.ImageResources.Plain(8, 8); } }
-        internal static Bitmap LD590oF9 { get { return DorneBex.ImageResources.Clear(8, 2); } }
-        internal static Bitmap LD040gF3 { get { return DorneBex.ImageResources.Clear(2, 2); } }
-        internal static Bitmap LD125Do5 { get { return DorneBex.ImageResources.Clear(2, 2); } }
-        internal static Bitmap LD164Fn9 { get { return DorneBex.ImageResources.Clear(8, 2); } }
-        internal static Bitmap LD073ad86 { get { return DorneBex.ImageResources.Clear(8, 2); } }
-        internal static Bitmap LD393XZ1 { get { return DorneBex.ImageResources.Clear(2, 8); } }
-        internal static Bitmap LD191Wk1 { get { return DorneBex.ImageResources.Clear(2, 8); } }
-        internal static Bitmap LD417Zs7 { get { return DorneBex.ImageResources.Clear(2, 2); } }
-        internal static Bitmap LD164We3 { get { return DorneBex.ImageResources.Clear(2, 2); } }
-        internal static Bitmap LD793Vf7 { get { return DorneBex.ImageResources.Clear(8, 8); } }
-        internal static Bitmap LD242mc1 { get { return DorneBex.ImageResources.Clear(8, 8); } }
+        internal static Bitmap BackgroundTop { get { return DorneBex.ImageResources.Plain(8, 8); } }
+        internal static Bitmap BackgroundBottom { get { return DorneBex.ImageResources.Plain(8, 8); } }
+        internal static Bitmap BackgroundMiddle { get { return DorneBex.ImageResources.Plain(8, 8); } }
+        internal static Bitmap SeparatorMiddle { get { return DorneBex.ImageResources.Clear(8, 2); } }
+        internal static Bitmap SeparatorLeft { get { return DorneBex.ImageResources.Clear(2, 2); } }
+        internal static Bitmap SeparatorRight { get { return DorneBex.ImageResources.Clear(2, 2); } }
+        internal static Bitmap FrameTop { get { return DorneBex.ImageResources.Clear(8, 2); } }
+        internal static Bitmap FrameBottom { get { return DorneBex.ImageResources.Clear(8, 2); } }
+        internal static Bitmap FrameLeft { get { return DorneBex.ImageResources.Clear(2, 8); } }
+        internal static Bitmap FrameRight { get { return DorneBex.ImageResources.Clear(2, 8); } }
+        internal static Bitmap FrameTopLeft { get { return DorneBex.ImageResources.Clear(2, 2); } }
+        internal static Bitmap FrameBottomLeft { get { return DorneBex.ImageResources.Clear(2, 2); } }
+        internal static Bitmap FrameTopRight { get { return DorneBex.ImageResources.Clear(8, 8); } }
+        internal static Bitmap FrameBottomRight { get { return DorneBex.ImageResources.Clear(8, 8); } }
     }
 }
 
-namespace YR5GUDV4FlPurbq9kn
+namespace ControlImages
 {
     using DorneBex;
 
     /// <summary>
     /// The check box's and the message box's images: blank placeholders (the art is missing).
-    /// The message box takes its size and shape from al64wtiDym.
+    /// The message box takes its size and shape from MessageBoxShape.
     /// </summary>
     internal static class ImageResources
     {
         internal static Bitmap mCheckBigGreen() { return DorneBex.ImageResources.Plain(11, 11); }
         internal static Bitmap mCheckBigLightGreen() { return DorneBex.ImageResources.Clear(11, 11); }
         internal static Bitmap mCheckBigGreenOver() { return DorneBex.ImageResources.Clear(11, 11); }
-        internal static Bitmap al64wtiDym() { return DorneBex.ImageResources.Plain(394, 140); }
-        internal static Bitmap QAr4IeqeCv() { return DorneBex.ImageResources.Clear(394, 140); }
-        internal static Bitmap G1OobJ8Xqx() { return DorneBex.ImageResources.Plain(384, 24); }
-        internal static Bitmap kmv48Nvj8M() { return DorneBex.ImageResources.Clear(32, 32); }
-        internal static Bitmap ryyoohaxJl() { return DorneBex.ImageResources.Clear(32, 32); }
-        internal static Bitmap bx() { return DorneBex.ImageResources.Clear(32, 32); }
-        internal static Bitmap nRB4fE5Oef() { return DorneBex.ImageResources.Clear(32, 32); }
-        internal static Bitmap owg4TxUGhy() { return DorneBex.ImageResources.Plain(394, 140); }
+        internal static Bitmap MessageBoxShape() { return DorneBex.ImageResources.Plain(394, 140); }
+        internal static Bitmap MessageBoxOverlay() { return DorneBex.ImageResources.Clear(394, 140); }
+        internal static Bitmap MessageBoxTitleBar() { return DorneBex.ImageResources.Plain(384, 24); }
+        internal static Bitmap InfoIcon() { return DorneBex.ImageResources.Clear(32, 32); }
+        internal static Bitmap WarningIcon() { return DorneBex.ImageResources.Clear(32, 32); }
+        internal static Bitmap QuestionIcon() { return DorneBex.ImageResources.Clear(32, 32); }
+        internal static Bitmap ErrorIcon() { return DorneBex.ImageResources.Clear(32, 32); }
+        internal static Bitmap MessageBoxBackground() { return DorneBex.ImageResources.Plain(394, 140); }
     }
 }

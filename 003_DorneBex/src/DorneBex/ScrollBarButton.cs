@@ -4,7 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Timers;
-using HnoTpvUFwcjuae3J8X;
+using StyledControls;
 
 #endregion
 

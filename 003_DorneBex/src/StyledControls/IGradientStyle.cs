@@ -1,6 +1,6 @@
 using System.Drawing;
 
-namespace HnoTpvUFwcjuae3J8X {
+namespace StyledControls {
 	/// <summary>
 	/// Having no access modifier, this interface is internal to its assembly.
 	/// </summary>

@@ -1,7 +1,7 @@
-namespace HnoTpvUFwcjuae3J8X {
+namespace StyledControls {
 	/// <summary>Controls that take a colour style (Color1, Color2, Style of IGradientStyle).</summary>
 	interface I_Color : IGradientStyle { }
-	interface KLbgoKottO15aP7Avc : IGradientStyle { }
+	interface IMessageBoxStyled : IGradientStyle { }
 	interface IColorizedControl : IGradientStyle { }
 	interface ISkinnedControl : IGradientStyle { }
 	interface IUnMergeable : IGradientStyle { }
