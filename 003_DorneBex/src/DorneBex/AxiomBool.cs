@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace DorneBex {
 	/// <summary>A boolean value that may also be left undefined.</summary>

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using System.Runtime.CompilerServices;
 using System.Drawing.Imaging;
 using DorneBex;
 using StyledControls;
@@ -51,7 +50,6 @@ namespace DorneBex
         /// The mouse flags only record state. OnPaint reads them to choose among hover, pressed and
         /// normal drawing.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseDown(MouseEventArgs mevent)
         {
             _Down = true;
@@ -59,7 +57,6 @@ namespace DorneBex
             base.OnMouseDown(mevent);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseUp(MouseEventArgs mevent)
         {
             _Down = false;
@@ -67,7 +64,6 @@ namespace DorneBex
             base.OnMouseUp(mevent);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseEnter(EventArgs e)
         {
             _Hover = true;
@@ -75,7 +71,6 @@ namespace DorneBex
             base.OnMouseEnter(e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseLeave(EventArgs e)
         {
             _Hover = false;
@@ -85,7 +80,6 @@ namespace DorneBex
         #endregion
 
         #region Standard
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public AxiomSystemButton()
         {
 
@@ -103,7 +97,6 @@ namespace DorneBex
             get { return mSystemButtonType; }
             set { mSystemButtonType = value; }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnClick(EventArgs e)
         {
             // base.OnClick is not called, so handlers attached to Click are not raised. Clicking
@@ -169,7 +162,6 @@ namespace DorneBex
             get { return mCheckedImageDown; }
             set { mCheckedImageDown = value; }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Image GetImageDisabled()
         {
             // Each missing state image falls back to DefaultImage, so only DefaultImage is
@@ -179,7 +171,6 @@ namespace DorneBex
             else
                 return mImageDisabled;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Image GetImageDown()
         {
             if (mImageDown == null)
@@ -187,7 +178,6 @@ namespace DorneBex
             else
                 return mImageDown;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private Image GetOVerImage()
         {
             if (mImageOver == null)
@@ -199,7 +189,6 @@ namespace DorneBex
         /// The normal sattes of the button i.e disabeld, over and down
         /// </summary>
         /// <param name="e"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ChangeButtonStates(System.Drawing.Graphics e)
         {
             if (Enabled)
@@ -337,7 +326,6 @@ namespace DorneBex
         /// Calculations and draw the button.
         /// </summary>
         /// <param name="pevent"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs pevent)
         {
             // Any non-null DefaultImage switches the whole control to image drawing. The gradient,

@@ -91,7 +91,6 @@ namespace DorneBex
 		/// <summary>
 		/// constructor, initializes everything
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public AxiomTimeSelector()
 		{
 			// init component
@@ -144,7 +143,6 @@ namespace DorneBex
 		/// <summary>
 		/// (re)creates offscreen images, e.g. called when control is resized
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnCreateOffScreenImages ()
 		{
 			// bOffRender holds the time column, bOffLines the day header strip, and bOffBellow the
@@ -172,7 +170,6 @@ namespace DorneBex
 			this.Invalidate ();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnComponentScrollBar_ValueChanged(object sender, EventArgs e)
 		{
 			// Cached in the field read by OnPaint and the hit tests; Refresh repaints at once.
@@ -191,9 +188,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color Color1
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.color1; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				// Colour setters take effect only while no style object is set or the style is
@@ -223,9 +218,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color Color2
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.color2; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				if (m_Style == null)
@@ -253,9 +246,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color TitleColor1
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.titlecolor1; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				if (m_Style == null)
@@ -283,9 +274,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color TitleColor2
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.titlecolor2; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				if (m_Style == null)
@@ -313,9 +302,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color GreenLightColor
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.greenLightColor; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				// The cached item bitmaps built by OnUpdateStyles are not rebuilt by this setter.
@@ -344,9 +331,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color RedLightColor
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.redLightColor; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				if (m_Style == null)
@@ -375,9 +360,7 @@ namespace DorneBex
 		[Browsable(true)]
 		public Color UndefinedColor
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.undefinedColor; }
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set
 			{
 				if (m_Style == null)
@@ -407,14 +390,12 @@ namespace DorneBex
 		[Editor(typeof(Utilities.ComboBoxPropertyEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public string Style
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get 
 			{ 
 				// Refreshes the designer editor's list on every read.
 				Utilities.ComboBoxPropertyEditor.ItemList = ColorStyleManager.Inastance.GetStyleList();
 				return m_ColorStyle; 
 			}
-            [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             set 
 			{
 				// Stored even for None. With None the colour fields keep their last values and
@@ -461,7 +442,6 @@ namespace DorneBex
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AxiomTimeSelector_MouseClick(object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)
@@ -475,7 +455,6 @@ namespace DorneBex
 			}
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AxiomTimeSelector_MouseUp(object sender, MouseEventArgs e)
 		{
 			// Cleared before ChkMouseOver, so the pressed item is toggled in this pass.
@@ -484,7 +463,6 @@ namespace DorneBex
 			this.ChkMouseOver ( false );
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AxiomTimeSelector_MouseDown(object sender, MouseEventArgs e)
 		{
 			// The right button never marks an item Down, so opening the menu cannot toggle a cell.
@@ -496,7 +474,6 @@ namespace DorneBex
 			this.ChkMouseOver ( false );
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void AxiomTimeSelector_MouseMove(object sender, MouseEventArgs e)
 		{
 			// mouse x, y
@@ -522,7 +499,6 @@ namespace DorneBex
 			this.ChkMouseOver ( false );
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnComponent_SizeChanged(object sender, System.EventArgs e)
 		{
 			if ( _scrollBar != null )
@@ -547,7 +523,6 @@ namespace DorneBex
 		/// toggles a whole day or a whole time row when a day or time label item is changed
 		/// </summary>
 		/// <param name="item">the changed item</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnItemChangeItemBlockage(AxiomTimeSelectorItem item)
 		{
 			AxiomTimeSelectorItem eachItem = null;
@@ -592,7 +567,6 @@ namespace DorneBex
 		/// the item at the mouse coordinates is updated
 		/// </summary>
 		/// <param name="MouseDown">true if chkmouseover is called from onmousedown</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void ChkMouseOver(bool MouseDown)
 		{
 			// get the item at mouse position, can be null
@@ -769,16 +743,13 @@ namespace DorneBex
 
 		public AxiomTimeSelectorItemRenderer Renderer
 		{
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get { return this.m_Renderer ; }
-			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			set { this.m_Renderer = value ;	}
 		}
 
 		/// <summary>
 		/// initializes all time blockage 2d array, the context menu, the item images and the item objects
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnCreateAllTimeBlockageValues ()
 		{
 			for ( int iDay = 0; iDay < AxiomConstant.User_Work_Hours_Days_On_Week; iDay++ ) {
@@ -807,7 +778,6 @@ namespace DorneBex
 		/// <summary>
 		/// method does not returns any thing rather updates all images
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnUpdateStyles()
 		{
 			int iWidth		= ImageResources._ItemHover.Width ;
@@ -869,7 +839,6 @@ namespace DorneBex
 		/// <summary>
 		/// checks or unchecks all items from the context menu
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnContextMenuStrip_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
 		{
 			switch ( e.ClickedItem.Text )
@@ -892,7 +861,6 @@ namespace DorneBex
 		/// <summary>
 		/// creates the texts of the time labels
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private string[] OnLabelSync ()
 		{
 			// array to store label texts
@@ -934,7 +902,6 @@ namespace DorneBex
 		/// <summary>
 		/// creates the item, time label and day label objects
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnCreateValues()
 		{
 			AxiomTimeSelectorItem xItem = null;
@@ -1008,7 +975,6 @@ namespace DorneBex
 		/// returns the item at the mouse position, or null
 		/// </summary>
 		/// <param name="MouseDown">true when called on a mouse click</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private AxiomTimeSelectorItem GetItemAtMousePosition ( bool MouseDown )
 		{
 			AxiomTimeSelectorItem item = null;
@@ -1065,7 +1031,6 @@ namespace DorneBex
 		/// single cells leaves it as it was. After "all blocked" followed by manual unblocking, the
 		/// next corner click still sets everything to False.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnContextMenuSync()
 		{
 			// toggle true false
@@ -1078,7 +1043,6 @@ namespace DorneBex
 		/// <summary>
 		/// returns true when the mouse is over the top-left corner
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private bool OnMousePosCheck()
 		{
 			// mouse row-column with imageitem width, height
@@ -1095,7 +1059,6 @@ namespace DorneBex
 		/// <summary>
 		/// returns the time label item at the mouse position, or null
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private AxiomTimeSelectorItem OnMousePosCheck_TimeBlock()
 		{
 			//item to return
@@ -1122,7 +1085,6 @@ namespace DorneBex
 		/// <summary>
 		/// returns the day label item at the mouse position, or null
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private AxiomTimeSelectorItem OnMousePosCheck_DayBlock()
 		{
 			//item to return
@@ -1150,7 +1112,6 @@ namespace DorneBex
 		/// <summary>
 		/// return all item blockage
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public AxiomBool[,] GetAllTimeBlockage ()
 		{
 			// Returns the live array, not a copy. A caller writing into it changes the stored
@@ -1161,7 +1122,6 @@ namespace DorneBex
 		/// <summary>
 		/// set all item blockage
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetAllTimeBlockage(AxiomBool[,] blockTimes)
 		{
 			// Keeps the caller's array by reference, so later toggles write into it. It must span
@@ -1175,7 +1135,6 @@ namespace DorneBex
 		/// set all item blockage from a [day][time] array
 		/// </summary>
 		/// <param name="blockTimes">blockage per day and time</param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void SetAllTimeBlockage( AxiomBool[][] blockTimes )
 		{
 			//
@@ -1200,7 +1159,6 @@ namespace DorneBex
 		/// <summary>
 		/// reset all item blockage
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void ResetAllTimeBlockage()
 		{
 			// set all to unblocked
@@ -1210,7 +1168,6 @@ namespace DorneBex
 		/// <summary>
 		/// applies the stored blockage to all items and redraws them
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnRefreshAllTimeBlockages ()
 		{
 			AxiomTimeSelectorItem item;
@@ -1238,7 +1195,6 @@ namespace DorneBex
 		/// toggle all items blockages from one state to another state
 		/// </summary>
 		/// <param name="newState"></param>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnAllItemsChangeBlockageTo ( AxiomBool newState )
 		{
 			AxiomTimeSelectorItem item;
@@ -1267,7 +1223,6 @@ namespace DorneBex
             this.Refresh();
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnSetAllTimeBlockageForItem ( AxiomTimeSelectorItem item )
 		{
 			// Labels also carry Blocked but have no slot in the array.
@@ -1278,7 +1233,6 @@ namespace DorneBex
 		}
 
 		
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public AxiomBool GetBlockageForItem ( int day, int time )
 		{
 			// day and time are not clamped. Values outside the array bounds throw
@@ -1286,7 +1240,6 @@ namespace DorneBex
 			return allTimeBlockage[day, time];
 		}
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void DrawBorderLines ()
 		{
 			if ( Renderer == null )
@@ -1324,7 +1277,6 @@ namespace DorneBex
 		}
 
 		// redraws a single item
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private void OnItemDraw(AxiomTimeSelectorItem item)
 		{
 			if ( Renderer == null )
@@ -1339,7 +1291,6 @@ namespace DorneBex
 		/// scrolled under them. Drawing the fixed parts earlier would let scrolled cells paint over
 		/// the header.
 		/// </summary>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			// draw offscreen image

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using System.Drawing.Design;
 using System.ComponentModel;
-using System.Runtime.CompilerServices;
 
 namespace DorneBex
 {
@@ -20,7 +19,6 @@ namespace DorneBex
 
         public static Color TitleColor2 = Color.FromArgb(66, 70, 59);
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color GetLighterColor(Color baseColor)
         {
             // Adds 30 to each channel, caps it at 255 and keeps alpha. For example, (240, 100, 0)
@@ -35,7 +33,6 @@ namespace DorneBex
             return Color.FromArgb(a, num, num2, num3);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color GetDarkerColor(Color baseColor)
         {
             // Subtracts 30 from each channel, floors it at 0 and keeps alpha. For example, (20,
@@ -50,7 +47,6 @@ namespace DorneBex
             return Color.FromArgb(a, num, num2, num3);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color GetStrongerColor(Color baseColor)
         {
             int num = baseColor.R;
@@ -106,7 +102,6 @@ namespace DorneBex
             return GetLighterColor(GetLighterColor(Color.FromArgb(a, num, num2, num3)));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap ReplacePictureColor(Bitmap basePicture, ColorStyles style)
         {
             // The style is looked up by its name, and its two form colours become the bright and
@@ -114,7 +109,6 @@ namespace DorneBex
             return ReplacePictureColor(basePicture, ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(Convert.ToString(style)).FormColor1), ColorStyleManager.ToColor(ColorStyleManager.Inastance.GetStyle(Convert.ToString(style)).FormColor2));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap ReplacePictureColor(Bitmap basePicture, Color color1, Color color2)
         {
             // Recolours the given bitmap in place and returns that same instance.
@@ -143,7 +137,6 @@ namespace DorneBex
             return bitmap;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap ReplacePictureColor(this Bitmap basePicture, Color color)
         {
             Bitmap bitmap = basePicture;
@@ -165,7 +158,6 @@ namespace DorneBex
             return bitmap;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Color GetInverseColor(Color baseColor)
         {
             // Each channel snaps to 255 when it is 130 or less and to 0 otherwise. The result is
@@ -177,14 +169,12 @@ namespace DorneBex
             return GetLighterColor(GetLighterColor(GetStrongerColor(Color.FromArgb(a, num, num2, num3))));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap SetBitmapOpacity(Bitmap source, int opacityValue)
         {
             // Maps 0 to 255 onto a percentage, so 128 becomes about 50.2 percent.
             return SetBitmapOpacity(source, (float)opacityValue * 100f / 255f);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Bitmap SetBitmapOpacity(Bitmap source, float opacityPercent)
         {
             // Writes into a new bitmap and leaves the source unchanged. Green-key and transparent
@@ -222,7 +212,6 @@ namespace DorneBex
 
             public static string[] ItemList;
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             private ComboBoxPropertyEditor()
             {
                 myComboBox = new ListBox();
@@ -230,7 +219,6 @@ namespace DorneBex
                 myComboBox.Click += ComboListClick;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
             {
                 try
@@ -265,13 +253,11 @@ namespace DorneBex
                 return value;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
             {
                 return UITypeEditorEditStyle.DropDown;
             }
 
-            [MethodImpl(MethodImplOptions.NoInlining)]
             private void ComboListClick(object sender, EventArgs e)
             {
                 editorService.CloseDropDown();

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DorneBex;
-using System.Runtime.CompilerServices;
 
 namespace InlineEdit
 {
@@ -25,13 +24,11 @@ namespace InlineEdit
 
 		private int maxLength = 20;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetMaxLength()
 		{
 			return maxLength;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetMaxLength(int value)
 		{
 			maxLength = value;
@@ -39,7 +36,6 @@ namespace InlineEdit
 			textBox.MaxLength = maxLength;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public InlineEditor(string style)
 		{
 			SetStyle(ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, value: true);
@@ -90,13 +86,11 @@ namespace InlineEdit
 
 		private bool isEditing = false;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Point GetAnchorPoint()
 		{
 			return anchorPoint;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetAnchorPoint(Point point)
 		{
 			anchorPoint = point;
@@ -104,13 +98,11 @@ namespace InlineEdit
 
 		private int verticalOffset = 0;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public int GetVerticalOffset()
 		{
 			return verticalOffset;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetVerticalOffset(int offset)
 		{
 			verticalOffset = offset;
@@ -119,7 +111,6 @@ namespace InlineEdit
 			Location = new Point(anchorPoint.X, anchorPoint.Y - GetVerticalOffset());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnSizeChangedHandler(object sender, EventArgs e)
 		{
 			textBox.Size = new Size(Size.Width - 25 - 20 - 30, 17);
@@ -128,19 +119,16 @@ namespace InlineEdit
 			actionButton.Location = new Point(Width - 25 - 20 - 20, 2);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetConfirmVisible(bool visible)
 		{
 			confirmButton.Visible = visible;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ActionButtonClick(object sender, EventArgs e)
 		{
 			this.ActionRequested?.Invoke(this, EventArgs.Empty);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void ConfirmButtonClick(object sender, EventArgs e)
 		{
 			// Empty text shows a warning and leaves the editing state unchanged.
@@ -152,7 +140,6 @@ namespace InlineEdit
 			SetEditing(true);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateEditingState()
 		{
 			confirmButton.Visible = false;
@@ -165,40 +152,34 @@ namespace InlineEdit
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void TextBoxTextChanged(object sender, EventArgs e)
 		{
 			// Tracks every edit, including text assigned through SetValue.
 			value = textBox.Text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetValue()
 		{
 			return value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetValue(string text)
 		{
 			value = text;
 			textBox.Text = value;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool GetIsEditing()
 		{
 			return isEditing;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetEditing(bool editing)
 		{
 			isEditing = editing;
 			UpdateEditingState();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public InlineEditor(string text, string style) : this(style)
 		{
 			value = text;
@@ -211,13 +192,11 @@ namespace InlineEdit
 
 		private string styleName = Convert.ToString(DorneBex.ColorStyles.Default);
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetStyleName()
 		{
 			return styleName;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetStyleName(string name)
 		{
 			styleName = name;

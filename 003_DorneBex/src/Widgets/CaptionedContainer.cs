@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DorneBex;
-using System.Runtime.CompilerServices;
 
 namespace Widgets
 {
@@ -16,19 +15,16 @@ namespace Widgets
 
         private string caption = string.Empty;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetCaption()
         {
             return caption;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetCaption(string value)
         {
             caption = value;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public CaptionedContainer()
         {
             // Design time is read from LicenseManager because DesignMode is not yet reliable
@@ -41,13 +37,11 @@ namespace Widgets
             base.SizeChanged += OnSizeChangedHandler;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnSizeChangedHandler(object sender, EventArgs e)
         {
             Refresh();
