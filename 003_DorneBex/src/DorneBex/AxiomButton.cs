@@ -13,10 +13,10 @@ namespace DorneBex
         private bool isChk = false;
         private bool isUndefined = false;
         /// <summary>
-        /// flagOut is true while the pointer is over the control, set on enter and cleared on
+        /// flagOver is true while the pointer is over the control, set on enter and cleared on
         /// leave. flagDown is true while a mouse button is held.
         /// </summary>
-        private bool flagOut = false;
+        private bool flagOver = false;
         private bool flagDown = false;
 
         private Image imageDefault;
@@ -46,7 +46,7 @@ namespace DorneBex
         /// Marks the cached background as stale; it starts true so the first image-mode paint
         /// builds it.
         /// </summary>
-        private bool flag = true;
+        private bool backgroundStale = true;
 
         public AxiomButton()
             : base()
@@ -117,12 +117,12 @@ namespace DorneBex
         }
         protected override void OnMouseEnter(EventArgs e)
         {
-            this.flagOut = true;
+            this.flagOver = true;
             base.OnMouseEnter(e);
         }
         protected override void OnMouseLeave(EventArgs e)
         {
-            this.flagOut = false;
+            this.flagOver = false;
             base.OnMouseLeave(e);
         }
         public Image DefaultImage
@@ -428,7 +428,7 @@ namespace DorneBex
                 {
                     // The hover image only shows while not pressed, so pressing inside the control
                     // switches to the down image.
-                    if (this.flagOut && !this.flagDown)
+                    if (this.flagOver && !this.flagDown)
                     {
                         e.DrawImage(GetCheckedOverImage(), 0, 0, Width, Height);
                     }
@@ -450,7 +450,7 @@ namespace DorneBex
             {
                 if (Enabled)
                 {
-                    if (this.flagOut && !this.flagDown)
+                    if (this.flagOver && !this.flagDown)
                     {
                         if (this.Undefined)
                         {
@@ -613,14 +613,14 @@ namespace DorneBex
         protected override void OnLocationChanged(EventArgs e)
         {
             base.OnLocationChanged(e);
-            this.flag = true;
+            this.backgroundStale = true;
 
         }
 
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
-            this.flag = true;
+            this.backgroundStale = true;
         }
 
 
@@ -628,7 +628,7 @@ namespace DorneBex
         private Point MilocPoint;
 
         /// <summary>
-        /// Rebuilds the cached background only while flag is set. The offset starts at this
+        /// Rebuilds the cached background only while backgroundStale is set. The offset starts at this
         /// control's Location, and GetTopControl adds the Location of every ancestor below the top
         /// form. Example: a button at (10,20) in a panel at (100,50) on a form gives (110,70), and
         /// the form image is drawn at (-110,-70) so the pixel under the button lands at (0,0).
@@ -636,7 +636,7 @@ namespace DorneBex
         private void PrepareBackground()
         {
 
-            if (!this.flag)
+            if (!this.backgroundStale)
             {
                 return;
             }
@@ -683,7 +683,7 @@ namespace DorneBex
 
             // Cleared even when neither branch built a bitmap, so the cached background is not
             // retried until the control moves or resizes again.
-            this.flag = false;
+            this.backgroundStale = false;
 
         }
 
@@ -732,7 +732,7 @@ namespace DorneBex
                 // ignores the colour properties and uses fixed grays.
                 if (this.Enabled)
                 {
-                    if (this.flagOut && !this.flagDown)
+                    if (this.flagOver && !this.flagDown)
                     {
                         Graphics graph_for_fulldarkline = null;
                         Color top = Utilities.GetStrongerColor(this.color1);
@@ -958,7 +958,7 @@ namespace DorneBex
                     using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
                         grp.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));
                 }
-                if (this.flagOut == true)
+                if (this.flagOver == true)
                 {
                     using (Pen pen = new Pen(Utilities.GetDarkerColor(this.Color2), 0.5f))
                         grp.DrawRectangle(pen, new Rectangle(0, 0, this.Width - 1, this.Height - 1));

@@ -196,16 +196,16 @@ namespace DorneBex
 			Region region = new Region();
 			region.MakeEmpty();
 			Rectangle rect = new Rectangle(0, 0, 0, 0);
-			bool flag = false;
+			bool inRun = false;
 			for (int i = 0; i < bitmap.Height; i++)
 			{
 				for (int j = 0; j < bitmap.Width; j++)
 				{
-					if (!flag)
+					if (!inRun)
 					{
 						if (bitmap.GetPixel(j, i) != color)
 						{
-							flag = true;
+							inRun = true;
 							rect.X = j;
 							rect.Y = i;
 							rect.Height = 1;
@@ -213,15 +213,15 @@ namespace DorneBex
 					}
 					else if (bitmap.GetPixel(j, i) == color)
 					{
-						flag = false;
+						inRun = false;
 						rect.Width = j - rect.X;
 						region.Union(rect);
 					}
 				}
 				// A run still open at the end of the row extends to the right edge.
-				if (flag)
+				if (inRun)
 				{
-					flag = false;
+					inRun = false;
 					rect.Width = bitmap.Width - rect.X;
 					region.Union(rect);
 				}

@@ -131,7 +131,7 @@ namespace DorneBex
 			_scrollBar.Style = m_Style.Name;
 			// Provisional. OnComponent_SizeChanged replaces this maximum with one that subtracts
 			// the visible rows.
-			_scrollBar.Maximum = 48 * ImageResources._EmptyItemBackGroundTime.Height;
+			_scrollBar.Maximum = AxiomConstant.User_Work_Hours_Time_Blocks_On_Day * ImageResources._EmptyItemBackGroundTime.Height;
 			_scrollBar.Value = 0;
 
 			Controls.Add( _scrollBar );
@@ -158,9 +158,9 @@ namespace DorneBex
 				this.bOffLines.Dispose();
 				this.bOffBellow.Dispose();
 			}
-			this.bOffRender = new Bitmap ( ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundTime.Height * 48 + ImageResources._EmptyItemBackGroundDay.Height );
-			this.bOffLines = new Bitmap ( ImageResources._EmptyItemBackGroundDay.Width * 7 + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
-			this.bOffBellow = new Bitmap ( ImageResources._ItemHover.Width * 7 + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._ItemHover.Height * 48 + ImageResources._EmptyItemBackGroundDay.Height);
+			this.bOffRender = new Bitmap ( ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundTime.Height * AxiomConstant.User_Work_Hours_Time_Blocks_On_Day + ImageResources._EmptyItemBackGroundDay.Height );
+			this.bOffLines = new Bitmap ( ImageResources._EmptyItemBackGroundDay.Width * AxiomConstant.User_Work_Hours_Days_On_Week + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._EmptyItemBackGroundDay.Height);
+			this.bOffBellow = new Bitmap ( ImageResources._ItemHover.Width * AxiomConstant.User_Work_Hours_Days_On_Week + ImageResources._EmptyItemBackGroundTime.Width, ImageResources._ItemHover.Height * AxiomConstant.User_Work_Hours_Time_Blocks_On_Day + ImageResources._EmptyItemBackGroundDay.Height);
 
 			this.gOffRender = Graphics.FromImage ((Image) this.bOffRender);
 			this.gOffLines = Graphics.FromImage ((Image) this.bOffLines);
@@ -502,7 +502,7 @@ namespace DorneBex
 		private void OnComponent_SizeChanged(object sender, System.EventArgs e)
 		{
 			if ( _scrollBar != null )
-			_scrollBar.Maximum = ( 48 - ( this.Height - ImageResources._EmptyItemBackGroundDay.Height / ImageResources._ItemHover.Height ) ) * ImageResources._ItemHover.Height ;
+			_scrollBar.Maximum = ( AxiomConstant.User_Work_Hours_Time_Blocks_On_Day - ( this.Height - ImageResources._EmptyItemBackGroundDay.Height / ImageResources._ItemHover.Height ) ) * ImageResources._ItemHover.Height ;
 
 			// call OnCreateOffScreenImages to recreate offscrean images.
 			this.OnCreateOffScreenImages () ;
@@ -513,7 +513,7 @@ namespace DorneBex
 			// rows, a 30-pixel header and height 335 give 960 - (305 / 20) * 20 = 960 - 300 = 660.
 			_scrollBar.Size = new Size ( 25, this.Height - 6 ) ;
 			// Max Scrolls of the scrollbar
-			_scrollBar.Maximum = 48 * ImageResources._EmptyItemBackGroundTime.Height - ( this.Height - ImageResources._EmptyItemBackGroundDay.Height )
+			_scrollBar.Maximum = AxiomConstant.User_Work_Hours_Time_Blocks_On_Day * ImageResources._EmptyItemBackGroundTime.Height - ( this.Height - ImageResources._EmptyItemBackGroundDay.Height )
 				/ ImageResources._EmptyItemBackGroundTime.Height * ImageResources._EmptyItemBackGroundTime.Height;
 
 			this.Refresh();

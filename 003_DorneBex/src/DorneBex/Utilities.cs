@@ -23,83 +23,83 @@ namespace DorneBex
         {
             // Adds 30 to each channel, caps it at 255 and keeps alpha. For example, (240, 100, 0)
             // becomes (255, 130, 30).
-            int num = baseColor.R + 30;
-            int num2 = baseColor.G + 30;
-            int num3 = baseColor.B + 30;
+            int red = baseColor.R + 30;
+            int green = baseColor.G + 30;
+            int blue = baseColor.B + 30;
             int a = baseColor.A;
-            num = ((num > 255) ? 255 : num);
-            num2 = ((num2 > 255) ? 255 : num2);
-            num3 = ((num3 > 255) ? 255 : num3);
-            return Color.FromArgb(a, num, num2, num3);
+            red = ((red > 255) ? 255 : red);
+            green = ((green > 255) ? 255 : green);
+            blue = ((blue > 255) ? 255 : blue);
+            return Color.FromArgb(a, red, green, blue);
         }
 
         public static Color GetDarkerColor(Color baseColor)
         {
             // Subtracts 30 from each channel, floors it at 0 and keeps alpha. For example, (20,
             // 100, 255) becomes (0, 70, 225).
-            int num = baseColor.R - 30;
-            int num2 = baseColor.G - 30;
-            int num3 = baseColor.B - 30;
+            int red = baseColor.R - 30;
+            int green = baseColor.G - 30;
+            int blue = baseColor.B - 30;
             int a = baseColor.A;
-            num = ((num < 0) ? 0 : num);
-            num2 = ((num2 < 0) ? 0 : num2);
-            num3 = ((num3 < 0) ? 0 : num3);
-            return Color.FromArgb(a, num, num2, num3);
+            red = ((red < 0) ? 0 : red);
+            green = ((green < 0) ? 0 : green);
+            blue = ((blue < 0) ? 0 : blue);
+            return Color.FromArgb(a, red, green, blue);
         }
 
         public static Color GetStrongerColor(Color baseColor)
         {
-            int num = baseColor.R;
-            int num2 = baseColor.G;
-            int num3 = baseColor.B;
+            int red = baseColor.R;
+            int green = baseColor.G;
+            int blue = baseColor.B;
             int a = baseColor.A;
             // The largest channel is raised by 50, capped at 255. The other channels are lowered
             // by 25, floored at 0.
             int value = 50;
-            int num4 = Math.Max(Math.Max(num, num2), num3);
-            int num5 = (num4 + value > 255) ? 255 : (num4 + value);
+            int largest = Math.Max(Math.Max(red, green), blue);
+            int raised = (largest + value > 255) ? 255 : (largest + value);
             // A grey input keeps its channels equal and raises them together.
-            if (num == num4 && num2 == num4 && num3 == num4)
+            if (red == largest && green == largest && blue == largest)
             {
-                num = num5;
-                num2 = num5;
-                num3 = num5;
+                red = raised;
+                green = raised;
+                blue = raised;
             }
             else
             {
                 // When two channels tie for the largest, the earlier branch lowers the later one,
                 // so red wins over green and green over blue. For example, (200, 200, 0) becomes
                 // (250, 175, 0).
-                if (num == num4)
+                if (red == largest)
                 {
-                    num = num5;
-                    num2 = ((num2 - value / 2 < 0) ? 0 : (num2 - value / 2));
-                    num3 = ((num3 - value / 2 < 0) ? 0 : (num3 - value / 2));
+                    red = raised;
+                    green = ((green - value / 2 < 0) ? 0 : (green - value / 2));
+                    blue = ((blue - value / 2 < 0) ? 0 : (blue - value / 2));
                 }
 
-                if (num2 == num4)
+                if (green == largest)
                 {
-                    num2 = num5;
-                    num = ((num - value / 2 < 0) ? 0 : (num - value / 2));
-                    num3 = ((num3 - value / 2 < 0) ? 0 : (num3 - value / 2));
+                    green = raised;
+                    red = ((red - value / 2 < 0) ? 0 : (red - value / 2));
+                    blue = ((blue - value / 2 < 0) ? 0 : (blue - value / 2));
                 }
 
-                if (num3 == num4)
+                if (blue == largest)
                 {
-                    num3 = num5;
-                    num2 = ((num2 - value / 2 < 0) ? 0 : (num2 - value / 2));
-                    num = ((num - value / 2 < 0) ? 0 : (num - value / 2));
+                    blue = raised;
+                    green = ((green - value / 2 < 0) ? 0 : (green - value / 2));
+                    red = ((red - value / 2 < 0) ? 0 : (red - value / 2));
                 }
             }
 
             // The sum is halved rather than averaged, so totals of 402 or more are darkened by 60
             // and the rest are lightened by 60. For example, (250, 175, 0) ends as (190, 115, 0).
-            if ((num + num2 + num3) / 2 > 200)
+            if ((red + green + blue) / 2 > 200)
             {
-                return GetDarkerColor(GetDarkerColor(Color.FromArgb(a, num, num2, num3)));
+                return GetDarkerColor(GetDarkerColor(Color.FromArgb(a, red, green, blue)));
             }
 
-            return GetLighterColor(GetLighterColor(Color.FromArgb(a, num, num2, num3)));
+            return GetLighterColor(GetLighterColor(Color.FromArgb(a, red, green, blue)));
         }
 
         public static Bitmap ReplacePictureColor(Bitmap basePicture, ColorStyles style)
@@ -112,67 +112,64 @@ namespace DorneBex
         public static Bitmap ReplacePictureColor(Bitmap basePicture, Color color1, Color color2)
         {
             // Recolours the given bitmap in place and returns that same instance.
-            Bitmap bitmap = basePicture;
-            int num = color1.R - color2.R;
-            int num2 = color1.G - color2.G;
-            int num3 = color1.B - color2.B;
-            float num4 = 0f;
-            for (int i = 0; i < bitmap.Width; i++)
+            int redRange = color1.R - color2.R;
+            int greenRange = color1.G - color2.G;
+            int blueRange = color1.B - color2.B;
+            float brightness = 0f;
+            for (int i = 0; i < basePicture.Width; i++)
             {
-                for (int j = 0; j < bitmap.Height; j++)
+                for (int j = 0; j < basePicture.Height; j++)
                 {
-                    Color pixel = bitmap.GetPixel(i, j);
+                    Color pixel = basePicture.GetPixel(i, j);
                     // Opaque pure green and fully transparent pixels are left untouched.
                     if (pixel != Color.FromArgb(255, 0, 255, 0) && pixel.A != 0)
                     {
                         // Pixel brightness from 0 to 1 maps linearly from color2 to color1. With
                         // color1 (255, 0, 0) and color2 black, grey 128 gives a red of about 128.
-                        num4 = (float)(pixel.R + pixel.G + pixel.B) / 3f / 255f;
-                        pixel = Color.FromArgb(pixel.A, (int)(color2.R + num * num4), (int)(color2.G + num2 * num4), (int)(color2.B + num3 * num4));
-                        bitmap.SetPixel(i, j, pixel);
+                        brightness = (pixel.R + pixel.G + pixel.B) / 3f / 255f;
+                        pixel = Color.FromArgb(pixel.A, (int)(color2.R + redRange * brightness), (int)(color2.G + greenRange * brightness), (int)(color2.B + blueRange * brightness));
+                        basePicture.SetPixel(i, j, pixel);
                     }
                 }
             }
 
-            return bitmap;
+            return basePicture;
         }
 
         public static Bitmap ReplacePictureColor(this Bitmap basePicture, Color color)
         {
-            Bitmap bitmap = basePicture;
             Color pixel = Color.White;
-            for (int i = 0; i < bitmap.Width; i++)
+            for (int i = 0; i < basePicture.Width; i++)
             {
-                for (int j = 0; j < bitmap.Height; j++)
+                for (int j = 0; j < basePicture.Height; j++)
                 {
-                    pixel = bitmap.GetPixel(i, j);
+                    pixel = basePicture.GetPixel(i, j);
                     if (pixel != Color.FromArgb(255, 0, 255, 0) && pixel.A != 0)
                     {
                         // Keeps each pixel's alpha and replaces only its RGB values.
-                        Color color2 = Color.FromArgb(pixel.A, color.R, color.G, color.B);
-                        bitmap.SetPixel(i, j, color2);
+                        basePicture.SetPixel(i, j, Color.FromArgb(pixel.A, color.R, color.G, color.B));
                     }
                 }
             }
 
-            return bitmap;
+            return basePicture;
         }
 
         public static Color GetInverseColor(Color baseColor)
         {
             // Each channel snaps to 255 when it is 130 or less and to 0 otherwise. The result is
             // then strengthened and lightened twice.
-            int num = (baseColor.R <= 130) ? 255 : 0;
-            int num2 = (baseColor.G <= 130) ? 255 : 0;
-            int num3 = (baseColor.B <= 130) ? 255 : 0;
+            int red = (baseColor.R <= 130) ? 255 : 0;
+            int green = (baseColor.G <= 130) ? 255 : 0;
+            int blue = (baseColor.B <= 130) ? 255 : 0;
             int a = baseColor.A;
-            return GetLighterColor(GetLighterColor(GetStrongerColor(Color.FromArgb(a, num, num2, num3))));
+            return GetLighterColor(GetLighterColor(GetStrongerColor(Color.FromArgb(a, red, green, blue))));
         }
 
         public static Bitmap SetBitmapOpacity(Bitmap source, int opacityValue)
         {
             // Maps 0 to 255 onto a percentage, so 128 becomes about 50.2 percent.
-            return SetBitmapOpacity(source, (float)opacityValue * 100f / 255f);
+            return SetBitmapOpacity(source, opacityValue * 100f / 255f);
         }
 
         public static Bitmap SetBitmapOpacity(Bitmap source, float opacityPercent)
@@ -186,7 +183,7 @@ namespace DorneBex
             Color pixel = Color.FromArgb(255, 255, 255, 255);
             // The percentage is clamped to the range 0 to 100 and scales alpha. At 50 percent,
             // alpha 255 becomes 127.
-            float num = (opacityPercent >= 100f) ? 1f : ((opacityPercent <= 0f) ? 0f : ((float)opacityPercent / 100f));
+            float opacity = (opacityPercent >= 100f) ? 1f : ((opacityPercent <= 0f) ? 0f : (opacityPercent / 100f));
             for (int i = 0; i < bitmap.Width; i++)
             {
                 for (int j = 0; j < bitmap.Height; j++)
@@ -194,8 +191,7 @@ namespace DorneBex
                     pixel = source.GetPixel(i, j);
                     if (pixel != Color.FromArgb(255, 0, 255, 0) && pixel.A != 0)
                     {
-                        Color color = Color.FromArgb((int)((float)(int)pixel.A * num), pixel.R, pixel.G, pixel.B);
-                        bitmap.SetPixel(i, j, color);
+                        bitmap.SetPixel(i, j, Color.FromArgb((int)(pixel.A * opacity), pixel.R, pixel.G, pixel.B));
                     }
                 }
             }
