@@ -119,14 +119,14 @@ namespace DorneBex
 			switch (buttonType)
 			{
 			case MessageBoxButtons.OK:
-				rightButton.Text = Resources2.ResourceStrings.dp(5912);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(5912);
 				rightButton.Visible = true;
 				AcceptButton = rightButton;
 				rightButton.DialogResult = DialogResult.OK;
 				break;
 			case MessageBoxButtons.OKCancel:
-				middleButton.Text = Resources2.ResourceStrings.dp(5920);
-				rightButton.Text = Resources2.ResourceStrings.dp(5928);
+				middleButton.Text = HiddenStrings.ResourceStrings.GetString(5920);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(5928);
 				middleButton.Visible = true;
 				rightButton.Visible = true;
 				AcceptButton = middleButton;
@@ -135,8 +135,8 @@ namespace DorneBex
 				rightButton.DialogResult = DialogResult.Cancel;
 				break;
 			case MessageBoxButtons.YesNo:
-				middleButton.Text = Resources2.ResourceStrings.dp(5944);
-				rightButton.Text = Resources2.ResourceStrings.dp(5954);
+				middleButton.Text = HiddenStrings.ResourceStrings.GetString(5944);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(5954);
 				middleButton.Visible = true;
 				rightButton.Visible = true;
 				AcceptButton = middleButton;
@@ -145,9 +145,9 @@ namespace DorneBex
 				rightButton.DialogResult = DialogResult.No;
 				break;
 			case MessageBoxButtons.YesNoCancel:
-				leftButton.Text = Resources2.ResourceStrings.dp(5962);
-				middleButton.Text = Resources2.ResourceStrings.dp(5972);
-				rightButton.Text = Resources2.ResourceStrings.dp(5980);
+				leftButton.Text = HiddenStrings.ResourceStrings.GetString(5962);
+				middleButton.Text = HiddenStrings.ResourceStrings.GetString(5972);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(5980);
 				leftButton.Visible = true;
 				middleButton.Visible = true;
 				rightButton.Visible = true;
@@ -157,8 +157,8 @@ namespace DorneBex
 				rightButton.DialogResult = DialogResult.Cancel;
 				break;
 			case MessageBoxButtons.RetryCancel:
-				middleButton.Text = Resources2.ResourceStrings.dp(5996);
-				rightButton.Text = Resources2.ResourceStrings.dp(6010);
+				middleButton.Text = HiddenStrings.ResourceStrings.GetString(5996);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(6010);
 				middleButton.Visible = true;
 				rightButton.Visible = true;
 				AcceptButton = middleButton;
@@ -167,9 +167,9 @@ namespace DorneBex
 				rightButton.DialogResult = DialogResult.Cancel;
 				break;
 			case MessageBoxButtons.AbortRetryIgnore:
-				leftButton.Text = Resources2.ResourceStrings.dp(6026);
-				middleButton.Text = Resources2.ResourceStrings.dp(6040);
-				rightButton.Text = Resources2.ResourceStrings.dp(6054);
+				leftButton.Text = HiddenStrings.ResourceStrings.GetString(6026);
+				middleButton.Text = HiddenStrings.ResourceStrings.GetString(6040);
+				rightButton.Text = HiddenStrings.ResourceStrings.GetString(6054);
 				leftButton.Visible = true;
 				middleButton.Visible = true;
 				rightButton.Visible = true;
@@ -400,9 +400,9 @@ namespace DorneBex
 			leftButton.ImageOver = null;
 			leftButton.ImeMode = ImeMode.NoControl;
 			leftButton.Location = new Point(97, 84);
-			leftButton.Name = Resources2.ResourceStrings.dp(6070);
+			leftButton.Name = HiddenStrings.ResourceStrings.GetString(6070);
 			leftButton.Size = new Size(75, 23);
-			leftButton.Style = Resources2.ResourceStrings.dp(6082);
+			leftButton.Style = HiddenStrings.ResourceStrings.GetString(6082);
 			leftButton.TabIndex = 3;
 			leftButton.Undefined = false;
 			leftButton.UndefinedImage = null;
@@ -426,9 +426,9 @@ namespace DorneBex
 			middleButton.ImageOver = null;
 			middleButton.ImeMode = ImeMode.NoControl;
 			middleButton.Location = new Point(178, 84);
-			middleButton.Name = Resources2.ResourceStrings.dp(6100);
+			middleButton.Name = HiddenStrings.ResourceStrings.GetString(6100);
 			middleButton.Size = new Size(75, 23);
-			middleButton.Style = Resources2.ResourceStrings.dp(6112);
+			middleButton.Style = HiddenStrings.ResourceStrings.GetString(6112);
 			middleButton.TabIndex = 2;
 			middleButton.Undefined = false;
 			middleButton.UndefinedImage = null;
@@ -443,19 +443,19 @@ namespace DorneBex
 			closeButton.Color1 = Color.FromArgb(139, 168, 93);
 			closeButton.Color2 = Color.FromArgb(44, 44, 44);
 			closeButton.DefaultImage = null;
-			closeButton.Font = new Font(Resources2.ResourceStrings.dp(6130), 8f, FontStyle.Bold);
+			closeButton.Font = new Font(HiddenStrings.ResourceStrings.GetString(6130), 8f, FontStyle.Bold);
 			closeButton.ForeColor = Color.FromArgb(255, 255, 255);
 			closeButton.ImageDisabled = null;
 			closeButton.ImageDown = null;
 			closeButton.ImageOver = null;
 			closeButton.ImeMode = ImeMode.NoControl;
 			closeButton.Location = new Point(352, 12);
-			closeButton.Name = Resources2.ResourceStrings.dp(6146);
+			closeButton.Name = HiddenStrings.ResourceStrings.GetString(6146);
 			closeButton.Size = new Size(31, 15);
-			closeButton.Style = Resources2.ResourceStrings.dp(6166);
+			closeButton.Style = HiddenStrings.ResourceStrings.GetString(6166);
 			closeButton.SystemButtonType = AxiomSystemButton.SystemButtonTypeEnum.Close;
 			closeButton.TabIndex = 1;
-			closeButton.Text = Resources2.ResourceStrings.dp(6184);
+			closeButton.Text = HiddenStrings.ResourceStrings.GetString(6184);
 			closeButton.UseVisualStyleBackColor = true;
 			closeButton.Click += closeButton_Click;
 			rightButton.BackColor = Color.Transparent;
@@ -474,9 +474,9 @@ namespace DorneBex
 			rightButton.ImageOver = null;
 			rightButton.ImeMode = ImeMode.NoControl;
 			rightButton.Location = new Point(259, 84);
-			rightButton.Name = Resources2.ResourceStrings.dp(6190);
+			rightButton.Name = HiddenStrings.ResourceStrings.GetString(6190);
 			rightButton.Size = new Size(75, 23);
-			rightButton.Style = Resources2.ResourceStrings.dp(6202);
+			rightButton.Style = HiddenStrings.ResourceStrings.GetString(6202);
 			rightButton.TabIndex = 0;
 			rightButton.Undefined = false;
 			rightButton.UndefinedImage = null;
@@ -487,19 +487,19 @@ namespace DorneBex
 			iconPictureBox.BackColor = Color.Transparent;
 			iconPictureBox.BackgroundImageLayout = ImageLayout.Center;
 			iconPictureBox.Location = new Point(11, 35);
-			iconPictureBox.Name = Resources2.ResourceStrings.dp(6220);
+			iconPictureBox.Name = HiddenStrings.ResourceStrings.GetString(6220);
 			iconPictureBox.Size = new Size(55, 55);
 			iconPictureBox.TabIndex = 4;
 			iconPictureBox.TabStop = false;
 			messageLabel.AutoEllipsis = true;
 			messageLabel.BackColor = Color.Transparent;
-			messageLabel.Font = new Font(Resources2.ResourceStrings.dp(6236), 11f, FontStyle.Regular, GraphicsUnit.Pixel, 238);
+			messageLabel.Font = new Font(HiddenStrings.ResourceStrings.GetString(6236), 11f, FontStyle.Regular, GraphicsUnit.Pixel, 238);
 			messageLabel.ForeColor = Color.Black;
 			messageLabel.Location = new Point(73, 32);
-			messageLabel.Name = Resources2.ResourceStrings.dp(6256);
+			messageLabel.Name = HiddenStrings.ResourceStrings.GetString(6256);
 			messageLabel.Size = new Size(304, 49);
 			messageLabel.TabIndex = 5;
-			messageLabel.Text = Resources2.ResourceStrings.dp(6274);
+			messageLabel.Text = HiddenStrings.ResourceStrings.GetString(6274);
 			messageLabel.TextAlign = ContentAlignment.MiddleLeft;
 			base.AutoScaleMode = AutoScaleMode.None;
 			BackgroundImage = ControlImages.ImageResources.MessageBoxBackground();
@@ -511,9 +511,9 @@ namespace DorneBex
 			base.Controls.Add(closeButton);
 			base.Controls.Add(rightButton);
 			DoubleBuffered = true;
-			Font = new Font(Resources2.ResourceStrings.dp(6286), 12f, FontStyle.Regular, GraphicsUnit.Pixel, 238);
+			Font = new Font(HiddenStrings.ResourceStrings.GetString(6286), 12f, FontStyle.Regular, GraphicsUnit.Pixel, 238);
 			base.FormBorderStyle = FormBorderStyle.None;
-			base.Name = Resources2.ResourceStrings.dp(6306);
+			base.Name = HiddenStrings.ResourceStrings.GetString(6306);
 			ShowInTaskbar = false;
 			base.StartPosition = FormStartPosition.CenterScreen;
 			TransparencyKey = Color.Lime;
@@ -532,7 +532,7 @@ namespace DorneBex
 			if (text.Length > 50)
 			{
 				text = text.Substring(0, 50);
-				text += Resources2.ResourceStrings.dp(6340);
+				text += HiddenStrings.ResourceStrings.GetString(6340);
 			}
 			using (Brush brush = new SolidBrush(ForeColor))
 			    e.Graphics.DrawString(text, base.Font, brush, 10f, 10f);

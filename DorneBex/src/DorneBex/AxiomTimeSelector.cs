@@ -887,11 +887,11 @@ namespace DorneBex
 					strTimeText = string.Format( rightpadding_ + "{0}", (_24HourCount ) + _30MinCount ) ;
 					strTimeText = strTimeText == "24" ? "00" : strTimeText; 
 
-					strMinuteFrom = _30MinCount == 0 ? Resources2.ResourceStrings.dp(1882) : Resources2.ResourceStrings.dp(1874);
-					strMinuteTo = _30MinCount == 0 ? Resources2.ResourceStrings.dp(1898) : Resources2.ResourceStrings.dp(1890);
+					strMinuteFrom = _30MinCount == 0 ? HiddenStrings.ResourceStrings.GetString(1882) : HiddenStrings.ResourceStrings.GetString(1874);
+					strMinuteTo = _30MinCount == 0 ? HiddenStrings.ResourceStrings.GetString(1898) : HiddenStrings.ResourceStrings.GetString(1890);
 
 					// add createtd text to the array
-					times[_24HourCount * 2 + _30MinCount] = strTimeTemp + Resources2.ResourceStrings.dp(1906) + strMinuteFrom + Resources2.ResourceStrings.dp(1912) + strTimeText + Resources2.ResourceStrings.dp(1922) + strMinuteTo ;
+					times[_24HourCount * 2 + _30MinCount] = strTimeTemp + HiddenStrings.ResourceStrings.GetString(1906) + strMinuteFrom + HiddenStrings.ResourceStrings.GetString(1912) + strTimeText + HiddenStrings.ResourceStrings.GetString(1922) + strMinuteTo ;
 				}
 			}
 

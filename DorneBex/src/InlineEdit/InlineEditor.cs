@@ -53,7 +53,7 @@ namespace InlineEdit
 			textBox.Visible = true;
 			confirmButton = new AxiomButton();
 			confirmButton.Style = style.ToString();
-			confirmButton.Text = Resources2.ResourceStrings.dp(564);
+			confirmButton.Text = HiddenStrings.ResourceStrings.GetString(564);
 			// Confirm sits 43 px in from the right edge, so x is 157 at width 200.
 			confirmButton.Location = new Point(Size.Width - 25 - 18, 2);
 			confirmButton.Size = new Size(18, 18);
@@ -62,7 +62,7 @@ namespace InlineEdit
 			confirmButton.Visible = true;
 			actionButton = new AxiomButton();
 			actionButton.Style = style.ToString();
-			actionButton.Text = Resources2.ResourceStrings.dp(570);
+			actionButton.Text = HiddenStrings.ResourceStrings.GetString(570);
 			actionButton.Location = new Point(Width - 25 - 20 - 20, 2);
 			actionButton.Size = new Size(18, 18);
 			actionButton.Click += ActionButtonClick;
@@ -134,7 +134,7 @@ namespace InlineEdit
 			// Empty text shows a warning and leaves the editing state unchanged.
 			if (string.IsNullOrEmpty(textBox.Text))
 			{
-				AxiomMessageBox.ShowMessage((IWin32Window)null, Resources2.ResourceStrings.dp(576), Resources2.ResourceStrings.dp(676), MessageBoxButtons.OK, AxiomMessageBoxIcon.Warning);
+				AxiomMessageBox.ShowMessage((IWin32Window)null, HiddenStrings.ResourceStrings.GetString(576), HiddenStrings.ResourceStrings.GetString(676), MessageBoxButtons.OK, AxiomMessageBoxIcon.Warning);
 				return;
 			}
 			SetEditing(true);
