@@ -26,7 +26,6 @@ namespace FBLimiter
 
         private static SplashForm frmSplash;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void Main()
         {
             bool createdNew;
@@ -118,7 +117,6 @@ namespace FBLimiter
                     formExceptionHandler.ShowException(ex);
                 }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             SoltaLor.SharedNet20.Forms.formExceptionHandler.ShowException(e.Exception);
@@ -153,7 +151,6 @@ namespace FBLimiter
                 return Path.Combine(folder, "status.txt");
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static bool IsProcessOpen(string name)
         {
             foreach (Process clsProcess in Process.GetProcesses())

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DorneBex;
@@ -40,7 +39,6 @@ namespace FBLimiter
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		public static extern bool ReleaseCapture();
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void lblForgotPasswordTitle_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Left)
@@ -54,7 +52,6 @@ namespace FBLimiter
 			SendMessage(base.Handle, 161u, 2, 0);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public frmForgotPassword()
 		{
 			InitializeComponent();
@@ -62,7 +59,6 @@ namespace FBLimiter
 			base.Region = Shared.GetRegion(Resources.RegisterDialogBackground, Color.FromArgb(0, 255, 0));
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			base.DialogResult = DialogResult.Cancel;
@@ -75,33 +71,28 @@ namespace FBLimiter
 		/// </summary>
 		public string Question
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				lblSecretQuestion.Text = value;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void txtUserName_TextChanged(object sender, EventArgs e)
 		{
 			CheckState();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void txtSecretAnswer_TextChanged(object sender, EventArgs e)
 		{
 			CheckState();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void CheckState()
 		{
 			// Whitespace-only text still counts as filled.
 			btnOk.Enabled = !string.IsNullOrEmpty(txtUserName.Text) && !string.IsNullOrEmpty(txtSecretAnswer.Text);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void btnOk_Click(object sender, EventArgs e)
 		{
 			// On failure the dialog stays open, so the user can try again.
@@ -116,7 +107,6 @@ namespace FBLimiter
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && components != null)
@@ -126,7 +116,6 @@ namespace FBLimiter
 			base.Dispose(disposing);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void InitializeComponent()
 		{
 			btnOk = new AxiomButton();

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using FBLimiterShared.Controllers;
 using FBLimiterShared.Models.Permission;
 using FBLimiterShared.Helpers;
@@ -13,7 +12,6 @@ namespace FBLimiter.Controllers
 
         public static MainServiceController Instance
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (_instance == null)
@@ -27,7 +25,6 @@ namespace FBLimiter.Controllers
 
         public string AdminPassword
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 PermissionController.Instance.Load();
@@ -41,7 +38,6 @@ namespace FBLimiter.Controllers
 
         public SecretQuestion AdminSecretQuestion
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 PermissionController.Instance.Load();
@@ -57,20 +53,17 @@ namespace FBLimiter.Controllers
 
         #region Public Methods
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Load()
         {
             PermissionController.Instance.Load();
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save()
         {
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveAllLocks()
         {
             PermissionController.Instance.Load();
@@ -78,7 +71,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveAllTimeLocks()
         {
             PermissionController.Instance.Load();
@@ -94,7 +86,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveAllDurationLocks()
         {
             PermissionController.Instance.Load();
@@ -110,7 +101,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void RemoveAllTotalLocks()
         {
             PermissionController.Instance.Load();
@@ -124,7 +114,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ChangeAdminSettings(string newPassword, SecretQuestion secretQuestion, string secretAnswer)
         {
             PermissionController.Instance.Load();
@@ -142,7 +131,6 @@ namespace FBLimiter.Controllers
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ChangeAdminPassword(string oldPassword, string newPassword)
         {
             PermissionController.Instance.Load();
@@ -162,21 +150,18 @@ namespace FBLimiter.Controllers
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SecretQuestion GetSecretQuestion()
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.SecretQuestion;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool ResetAdminPassword(string secretAnswer)
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.ResetAdminPassword(secretAnswer);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool RegisterAdmin(string password, SecretQuestion secretQuestion, string secretAnswer)
         {
             PermissionController.Instance.Load();
@@ -187,35 +172,30 @@ namespace FBLimiter.Controllers
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AdminRegistered()
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.AdminRegistered();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Login(string username, string password)
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.Login(username, password);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool LoginAdministrator(string hardwareId, string password)
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.AdminLogin(hardwareId, password);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Logout()
         {
             PermissionController.Instance.Load();
             PermissionController.Instance.Logout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetPermissions(Dictionary<string, UserPermission> userPermissions)
         {
             PermissionController.Instance.Load();
@@ -223,7 +203,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void UpdatePermissions(UserPermission userPermission, bool encodePassword)
         {
             PermissionController.Instance.Load();
@@ -238,14 +217,12 @@ namespace FBLimiter.Controllers
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Dictionary<string, UserPermission> GetUserPermissions()
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.UserPermissions;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetDefaultUser(string username)
         {
             PermissionController.Instance.Load();
@@ -253,21 +230,18 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetDefaultUser()
         {
             PermissionController.Instance.Load();
             return PermissionController.Instance.DefaultUser;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void AddNewUser(string username, string password, string description, bool requiresPassword)
         {
             PermissionController.Instance.Load();
             PermissionController.Instance.AddNewUser(username, password, description, requiresPassword);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool RemoveUser(string username)
         {
             PermissionController.Instance.Load();
@@ -284,7 +258,6 @@ namespace FBLimiter.Controllers
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetDefaults()
         {
             PermissionController.Instance.Load();
@@ -292,7 +265,6 @@ namespace FBLimiter.Controllers
             PermissionController.Instance.Save();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public UserPermission GetCurrentUser()
         {
             PermissionController.Instance.Load();
@@ -301,7 +273,6 @@ namespace FBLimiter.Controllers
 
         public TotalLockPermissions TotalLockPermission
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 PermissionController.Instance.Load();
@@ -318,7 +289,6 @@ namespace FBLimiter.Controllers
 
         #region Public Constructors
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public MainServiceController()
         { }
         #endregion

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using FBLimiter.Helpers;
 using FBLimiterShared.Models.Permission;
@@ -21,7 +20,6 @@ namespace FBLimiter.Controls
 
         public List<DorneBex.AxiomBool[]> TimeLockSettings
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 List<DorneBex.AxiomBool[]> result = new List<DorneBex.AxiomBool[]>();
@@ -59,7 +57,6 @@ namespace FBLimiter.Controls
         /// <summary>
         /// Initializes a new instance of the TimeLockControl class.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public TimeLockControl()
         {
             InitializeComponent();
@@ -69,7 +66,6 @@ namespace FBLimiter.Controls
 
         #region Public Methods
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ControlInitialize(CategoryPermission categoryPermission)
         {
             _categoryPermission = categoryPermission;
@@ -80,7 +76,6 @@ namespace FBLimiter.Controls
 
         #region Protected Methods
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -94,7 +89,6 @@ namespace FBLimiter.Controls
 
         #region Private Methods
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TimeLockControl));
@@ -197,7 +191,6 @@ namespace FBLimiter.Controls
             this.ResumeLayout(false);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SetLockArrayInUi()
         {
             axiomTimeSelector.ResetAllTimeBlockage();
@@ -208,13 +201,11 @@ namespace FBLimiter.Controls
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void axiomButtonOk_Click(object sender, EventArgs e)
         {
             OnOKClick();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnOKClick()
         {
             if (OKClick != null)
@@ -223,13 +214,11 @@ namespace FBLimiter.Controls
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void axiomButtonCancel_Click(object sender, EventArgs e)
         {
             OnCancelClick();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void OnCancelClick()
         {
             if (CancelClick != null)

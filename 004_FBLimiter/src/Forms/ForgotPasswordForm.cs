@@ -40,7 +40,6 @@ namespace FBLimiter.Forms
             base.Dispose(disposing);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsAnswerCorrect()
         {
             // With no subscriber this returns false, so Continue can never confirm the dialog.
@@ -48,7 +47,6 @@ namespace FBLimiter.Forms
             return ((this.CheckSecretAnswer != null) && this.CheckSecretAnswer(this, this.secretQuestion, this.txtAnswer.Text));
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public ForgotPasswordForm(SecretQuestion secretQuestion)
         {
             this.InitializeComponent();
@@ -58,7 +56,6 @@ namespace FBLimiter.Forms
             this.txtHardwareID.Text = ActivationManager.HardwareID;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void InitializeComponent()
         {
             var resources = new ComponentResourceManager(typeof(ForgotPasswordForm));
@@ -224,7 +221,6 @@ namespace FBLimiter.Forms
             this.PerformLayout();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnContinue_Click(object sender, EventArgs e)
         {
             // A wrong answer leaves the dialog open with no message, so the user may retry or
@@ -235,7 +231,6 @@ namespace FBLimiter.Forms
                 base.Close();
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnCancel_Click(object sender, EventArgs e)
         {
             base.DialogResult = DialogResult.Cancel;
@@ -244,7 +239,6 @@ namespace FBLimiter.Forms
 
         public string SecretAnswer
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 // Returns whatever is in the box, including an empty or rejected answer after a

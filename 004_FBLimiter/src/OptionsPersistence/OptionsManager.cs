@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Xml;
 using System.Xml.Serialization;
 using FBLimiter.Models;
@@ -18,7 +17,6 @@ namespace OptionsPersistence
 
         public static OptionsManager Instance
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 if (mInstance == null)
@@ -27,7 +25,6 @@ namespace OptionsPersistence
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public OptionsManager()
         {
             Load();
@@ -35,11 +32,9 @@ namespace OptionsPersistence
 
         public Options Options
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return mOptions; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateDefaultOptions()
         {
             mOptions = new Options();
@@ -49,7 +44,6 @@ namespace OptionsPersistence
         /// Rewrites the whole file. Any failure is swallowed, so the in-memory options stay changed
         /// even when nothing was written.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Save()
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Options));
@@ -69,7 +63,6 @@ namespace OptionsPersistence
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Load()
         {
             XmlSerializer serializer = new XmlSerializer(typeof(Options));

@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace FBLimiter.Properties
 {
@@ -9,20 +8,17 @@ namespace FBLimiter.Properties
 
 		public static Settings Default
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return defaultInstance;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static Settings()
 		{
 			defaultInstance = (System.Configuration.ApplicationSettingsBase.Synchronized(new Settings()) as Settings);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Settings()
 		{
 		}
