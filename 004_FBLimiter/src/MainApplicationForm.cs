@@ -425,9 +425,9 @@ namespace FBLimiter
                 }
                 AxiomBool[,] tbArray = axiomTimeSelector.GetAllTimeBlockage();
                 // The chart is 7 days by 48 half-hour slots, since 24 h × 2 = 48 slots per day.
-                for (int i = 0; i < 7; i++)//7 days
+                for (int i = 0; i < AxiomConstant.User_Work_Hours_Days_On_Week; i++)//7 days
                 {
-                    for (int j = 0; j < 48; j++)//48 half hour slots per day.
+                    for (int j = 0; j < AxiomConstant.User_Work_Hours_Time_Blocks_On_Day; j++)//48 half hour slots per day.
                     {
                         permission.TimeChart[i, j] = tbArray[i, j] == AxiomBool.True;
                         permission.TimeChart[i, j] = tbArray[i, j] == AxiomBool.True;
@@ -509,10 +509,10 @@ namespace FBLimiter
             SitePermissionOptions spo = perms.GetPermissionForSite(currentSite, PermissionType.Time);
             // The time selector is reloaded from the service here, so edits dropped with Cancel
             // are replaced by the saved chart on the next refresh.
-            AxiomBool[,] chart = new AxiomBool[7, 48];
-            for (int i = 0; i < 7; i++)
+            AxiomBool[,] chart = new AxiomBool[AxiomConstant.User_Work_Hours_Days_On_Week, AxiomConstant.User_Work_Hours_Time_Blocks_On_Day];
+            for (int i = 0; i < AxiomConstant.User_Work_Hours_Days_On_Week; i++)
             {
-                for (int j = 0; j < 48; j++)
+                for (int j = 0; j < AxiomConstant.User_Work_Hours_Time_Blocks_On_Day; j++)
                 {
                     chart[i, j] = spo.TimeChart[i, j] ? AxiomBool.True : AxiomBool.False;
                 }

@@ -122,9 +122,9 @@ namespace FBLimiter.Controllers
         {
             // There are 7 days with 48 slots each, so one slot is 30 minutes. Only AxiomBool.True
             // becomes 1, and any other value becomes 0.
-            for (int i = 0; i < 7; i++)
+            for (int i = 0; i < DorneBex.AxiomConstant.User_Work_Hours_Days_On_Week; i++)
             {
-                for (int j = 0; j < 48; j++)
+                for (int j = 0; j < DorneBex.AxiomConstant.User_Work_Hours_Time_Blocks_On_Day; j++)
                 {
                     currentPermission.TimeLockPermissions.TimeSettings[i][j] = timeLockViewer.TimeLockSettings[i][j] == DorneBex.AxiomBool.True ? (byte)1 : (byte)0;
                 }

@@ -24,10 +24,10 @@ namespace FBLimiter.Controls
             {
                 List<DorneBex.AxiomBool[]> result = new List<DorneBex.AxiomBool[]>();
                 DorneBex.AxiomBool[,] timeBlockArrays = axiomTimeSelector.GetAllTimeBlockage();
-                for (int i = 0; i < 7; i++)
+                for (int i = 0; i < DorneBex.AxiomConstant.User_Work_Hours_Days_On_Week; i++)
                 {
-                    DorneBex.AxiomBool[] dayArray = new DorneBex.AxiomBool[48];
-                    for (int j = 0; j < 48; j++)
+                    DorneBex.AxiomBool[] dayArray = new DorneBex.AxiomBool[DorneBex.AxiomConstant.User_Work_Hours_Time_Blocks_On_Day];
+                    for (int j = 0; j < DorneBex.AxiomConstant.User_Work_Hours_Time_Blocks_On_Day; j++)
                     {
                         dayArray[j] = timeBlockArrays[i, j];
                     }
