@@ -38,7 +38,7 @@ namespace FBLimiter.Tests
             Assert.False(Directory.Exists(folder));
 
             Logger.Initialize(folder, "a.log");
-            Logger.LogNotice("{0} of {1}", new object[] { 1, 2 });
+            Logger.LogNotice("1 of 2");
             Logger.LogException(new InvalidOperationException("broken"));
             string[] lines = File.ReadAllLines(Path.Combine(folder, "a.log"));
             Assert.Matches(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d NOTICE Log started", lines[0]);

@@ -29,11 +29,6 @@ namespace FBLimiterShared.Helpers
             Write("NOTICE", message);
         }
 
-        public static void LogNotice(string format, object[] args)
-        {
-            Write("NOTICE", string.Format(format, args));
-        }
-
         public static void LogException(Exception exception)
         {
             Write("ERROR", exception.ToString());
